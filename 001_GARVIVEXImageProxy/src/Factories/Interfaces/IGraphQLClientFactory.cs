@@ -1,0 +1,9 @@
+using GraphQL.Client.Abstractions;
+
+namespace GARVIVEX.ImageProxy.Factories.Interfaces
+{
+    public interface IGraphQLClientFactory
+    {
+        IGraphQLClient GetClient();
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+
+namespace Dortenex.M.Sdk.Models.Base.PropertyDefinitions
+{
+    /// <summary>
+    /// Represents an instance of a boolean type in M.
+    /// </summary>
+    /// <seealso cref="T:Dortenex.M.Sdk.Models.Base.PropertyDefinitions.PropertyDefinitionBase" />
+    public class BooleanPropertyDefinition : PropertyDefinitionBase
+    {
+        /// <summary>
+        /// Gets the type that represents this <see cref="T:Dortenex.M.Sdk.Contracts.Base.IPropertyDefinition" />.
+        /// </summary>
+        /// <value>The data type.</value>
+        public override Type DataType => typeof(bool);
+    }
+}

@@ -1,0 +1,35 @@
+using System.Collections.Generic;
+using System.Linq;
+using Dortenex.M.Sdk.Contracts.Notifications;
+using Dortenex.M.Sdk.Exceptions;
+using Dortenex.M.Sdk.Models.Notifications.Validators;
+
+namespace Dortenex.M.Sdk.Models.Notifications
+{
+    /// <summary>
+    /// Real-time request addressed by username.
+    /// </summary>
+    public sealed class RealtimeRequestByUsername : RealtimeRequest, IRequestByUsername
+    {
+        public IList<string> Recipients { get; set; } = new List<string>();
+
+        /// <summary>
+        ///     Validate the request. Throws a ValidationException if the request is invalid.
+        /// </summary>
+        public override void Validate()
+        {
+            // Both validators run before throwing so that all failures are reported together.
+            ValidationFailure[] realtimeFailures = new RealtimeValidator().Validate(this);
+            ValidationFailure[] failures = new RequestByUsernameValidator().Validate(this);
+
+            if (realtimeFailures.Length == 0 && failures.Length == 0)
+            {
+                return;
+            }
+
+            // Base failures come first, then recipient failures.
+            IEnumerable<ValidationFailure> allFailures = realtimeFailures.Concat(failures);
+            throw new ValidationException("RealtimeRequestByUsername is invalid.", allFailures);
+        }
+    }
+}
