@@ -13,7 +13,14 @@ namespace GARVIVEX.ImageProxy
     {
         public static void Main()
         {
-            var host = new HostBuilder()
+            var host = CreateHostBuilder().Build();
+
+            host.Run();
+        }
+
+        public static IHostBuilder CreateHostBuilder()
+        {
+            return new HostBuilder()
                 .ConfigureFunctionsWorkerDefaults()
                 .ConfigureServices(s =>
                 {
@@ -34,10 +41,7 @@ namespace GARVIVEX.ImageProxy
                     // client.
                     s.AddSingleton<IGraphQLClientFactory, GraphQLClientFactory>();
                     s.AddHttpClient();
-                })
-                .Build();
-
-            host.Run();
+                });
         }
     }
 }
