@@ -10,25 +10,25 @@ namespace Dortenex.M.Framework.Essentials.LoadConfigurations
         /// Creates a new minimal load configuration that results in minimal entities.
         /// All cultures, properties and relations are skipped.
         /// </summary>
-        public static IEntityLoadConfiguration Minimal => new EntityLoadConfiguration(CultureLoadOption.None, PropertyLoadOption.None, RelationLoadOption.None);
+        public static IEntityLoadConfiguration Minimal => new EntityLoadConfiguration(LoadOptions.CultureLoadOption.None, LoadOptions.PropertyLoadOption.None, LoadOptions.RelationLoadOption.None);
 
         /// <summary>
         /// Creates a new default load configuration that results in lite entities.
         /// The default culture, all properties are loaded.
         /// </summary>
-        public static IEntityLoadConfiguration Default => new EntityLoadConfiguration(CultureLoadOption.Default, PropertyLoadOption.All, RelationLoadOption.None);
+        public static IEntityLoadConfiguration Default => new EntityLoadConfiguration(LoadOptions.CultureLoadOption.Default, LoadOptions.PropertyLoadOption.All, LoadOptions.RelationLoadOption.None);
 
         /// <summary>
         /// Creates a new default load configuration that results in loading entities.
         /// The default culture, all properties and all relations are loaded.
         /// </summary>
-        public static IEntityLoadConfiguration DefaultCultureFull => new EntityLoadConfiguration(CultureLoadOption.Default, PropertyLoadOption.All, RelationLoadOption.All);
+        public static IEntityLoadConfiguration DefaultCultureFull => new EntityLoadConfiguration(LoadOptions.CultureLoadOption.Default, LoadOptions.PropertyLoadOption.All, LoadOptions.RelationLoadOption.All);
 
         /// <summary>
         /// Creates a new full load configuration that results in loading entities.
         /// All cultures, properties and relations are loaded.
         /// </summary>
-        public static IEntityLoadConfiguration Full => new EntityLoadConfiguration(CultureLoadOption.All, PropertyLoadOption.All, RelationLoadOption.All);
+        public static IEntityLoadConfiguration Full => new EntityLoadConfiguration(LoadOptions.CultureLoadOption.All, LoadOptions.PropertyLoadOption.All, LoadOptions.RelationLoadOption.All);
 
         ///<inheritdoc/>
         public ICultureLoadOption CultureLoadOption { get; set; }

@@ -14,11 +14,11 @@ namespace Dortenex.M.Framework.Essentials.LoadConfigurations
         {
             // Ids differs from Minimal only in LoadEntities being false, so only matching IDs are
             // returned.
-            Ids = new QueryLoadConfiguration(false, CultureLoadOption.None, PropertyLoadOption.None, RelationLoadOption.None);
-            Minimal = new QueryLoadConfiguration(true, CultureLoadOption.None, PropertyLoadOption.None, RelationLoadOption.None);
-            Default = new QueryLoadConfiguration(true, CultureLoadOption.Default, PropertyLoadOption.All, RelationLoadOption.None);
-            DefaultCultureFull = new QueryLoadConfiguration(true, CultureLoadOption.Default, PropertyLoadOption.All, RelationLoadOption.All);
-            Full = new QueryLoadConfiguration(true, CultureLoadOption.All, PropertyLoadOption.All, RelationLoadOption.All);
+            Ids = new QueryLoadConfiguration(false, LoadOptions.CultureLoadOption.None, LoadOptions.PropertyLoadOption.None, LoadOptions.RelationLoadOption.None);
+            Minimal = new QueryLoadConfiguration(true, LoadOptions.CultureLoadOption.None, LoadOptions.PropertyLoadOption.None, LoadOptions.RelationLoadOption.None);
+            Default = new QueryLoadConfiguration(true, LoadOptions.CultureLoadOption.Default, LoadOptions.PropertyLoadOption.All, LoadOptions.RelationLoadOption.None);
+            DefaultCultureFull = new QueryLoadConfiguration(true, LoadOptions.CultureLoadOption.Default, LoadOptions.PropertyLoadOption.All, LoadOptions.RelationLoadOption.All);
+            Full = new QueryLoadConfiguration(true, LoadOptions.CultureLoadOption.All, LoadOptions.PropertyLoadOption.All, LoadOptions.RelationLoadOption.All);
         }
 
         /// <summary>
