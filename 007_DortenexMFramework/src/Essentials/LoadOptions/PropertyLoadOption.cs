@@ -31,6 +31,8 @@ namespace Dortenex.M.Framework.Essentials.LoadOptions
             LoadOption = loadOption;
         }
 
+        public PropertyLoadOption(params string[] propertyNames) : this((IEnumerable<string>)propertyNames) { }
+
         public PropertyLoadOption(IEnumerable<string> propertyNames)
         {
             Guard.NotNullOrWhiteSpaceEach(nameof(propertyNames), propertyNames);

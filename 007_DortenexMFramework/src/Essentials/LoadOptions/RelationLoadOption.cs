@@ -47,6 +47,8 @@ namespace Dortenex.M.Framework.Essentials.LoadOptions
         }
 
         /// <inheritdoc />
+        public RelationLoadOption(params string[] relationNames) : this((IEnumerable<string>)relationNames) { }
+
         public RelationLoadOption(IEnumerable<string> relationNames)
         {
             Guard.NotNullOrWhiteSpaceEach(nameof(relationNames), relationNames);

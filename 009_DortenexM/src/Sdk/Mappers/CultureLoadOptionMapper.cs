@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Dortenex.M.Framework.Essentials.LoadOptions;
 using Dortenex.M.Sdk.Utilities;
+using ICultureLoader = Dortenex.M.Sdk.Utilities.ICultureLoader;
 
 namespace Dortenex.M.Sdk.Mappers
 {

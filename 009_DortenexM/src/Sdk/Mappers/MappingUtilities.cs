@@ -62,7 +62,7 @@ namespace Dortenex.M.Sdk.Mappers
         /// A null or empty sequence gives CultureLoadOption.None rather than a custom option with
         /// no cultures.
         /// </summary>
-        public static ICultureLoadOption SdkCulturesToLoadOption(IEnumerable<CultureInfo> cultures)
+        public static ICultureLoadOption SdkCulturesToLoadOption(this IEnumerable<CultureInfo> cultures)
         {
             return cultures == null || !cultures.Any()
                 ? CultureLoadOption.None

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Dortenex.M.Base.Querying;
+using Dortenex.M.Base.Querying.Linq;
 using Dortenex.M.Framework.Essentials.LoadConfigurations;
 using Dortenex.M.Sdk.Clients;
 using Dortenex.M.Sdk.Contracts.Base;

@@ -6,6 +6,7 @@ using Dortenex.M.Sdk.Contracts.Base;
 using Dortenex.M.Sdk.Factories;
 using Dortenex.M.Sdk.Exceptions;
 using Dortenex.M.Sdk.Utilities;
+using ICultureLoader = Dortenex.M.Sdk.Utilities.ICultureLoader;
 
 namespace Dortenex.M.Sdk.Models.Factories
 {

@@ -1,4 +1,5 @@
 using System.Threading.Tasks;
+using Dortenex.M.Sdk.Contracts.Base;
 using Dortenex.M.Sdk.Contracts.Querying;
 using Dortenex.M.Sdk.Contracts.Querying.Generic;
 using Dortenex.M.Sdk.Utilities;
