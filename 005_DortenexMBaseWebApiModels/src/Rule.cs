@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
+using Condition = Dortenex.M.Base.Web.Api.Models.MemberCondition;
 
 namespace Dortenex.M.Base.Web.Api.Models
 {

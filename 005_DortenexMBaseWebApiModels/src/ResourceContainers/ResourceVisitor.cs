@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Dortenex.M.Base.Web.Api.Models.Search;
 
 namespace Dortenex.M.Base.Web.Api.Models.ResourceContainers
 {

@@ -10,6 +10,11 @@ namespace Dortenex.M.Framework.Infrastructure
         /// </summary>
         Green = 0,
 
+        /// <summary>
+        /// Not measured yet
+        /// </summary>
+        Unknown = 1,
+
         Yellow = 3,
 
         Orange = 7,

@@ -1,13 +1,14 @@
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
-using Dortenex.M.Sdk.Compat;
+using Dortenex.M.Base.Web.Api.Models;
+using Dortenex.M.Base.Web.Api.Models.Converters;
 using Newtonsoft.Json;
 
-namespace Dortenex.M.Sdk.Resources.Base
+namespace dortenex.m.platform.services.common
 {
     [ExcludeFromCodeCoverage]
-    internal class PropertiesConditionalValidationResource : ConditionalValidationResource
+    public class PropertiesConditionalValidationResource : ConditionalValidationResource
     {
         [JsonProperty("operator")]
         public ConditionalValidationOperator Operator { get; set; }

@@ -1,14 +1,15 @@
 using Newtonsoft.Json;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
+using Dortenex.M.Base.Web.Api.Models;
 
-namespace Dortenex.M.Sdk.Resources.Base
+namespace dortenex.m.platform.services.common
 {
     /// <summary>
     /// Conditional validation comparing a relation's linked entities against a list.
     /// </summary>
     [ExcludeFromCodeCoverage]
-    internal class ValuesConditionalValidationResource : ConditionalValidationResource
+    public class ValuesConditionalValidationResource : ConditionalValidationResource
     {
         [JsonProperty("operator")]
         public ConditionalValidationOperator Operator { get; set; }

@@ -1,12 +1,13 @@
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
-using Dortenex.M.Sdk.Compat;
+using Dortenex.M.Base.Web.Api.Models;
+using Dortenex.M.Base.Web.Api.Models.Converters;
 using Newtonsoft.Json;
 
-namespace Dortenex.M.Sdk.Resources.Base
+namespace dortenex.m.platform.services.common
 {
     [ExcludeFromCodeCoverage]
-    internal class LogicalConditionalValidationResource : ConditionalValidationResource
+    public class LogicalConditionalValidationResource : ConditionalValidationResource
     {
         [JsonProperty("operator")]
         public LogicalOperator Operator { get; set; }

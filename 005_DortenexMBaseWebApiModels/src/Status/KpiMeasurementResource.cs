@@ -1,0 +1,9 @@
+namespace Dortenex.M.Base.Web.Api.Models.Status
+{
+    /// <summary>
+    /// One measurement of a KPI.
+    /// </summary>
+    public class KpiMeasurementResource : Resource
+    {
+    }
+}
