@@ -109,8 +109,7 @@ namespace Sitecore.Connector.CMP.TaxonomyProvider
                     continue;
                 }
 
-                // A null from CreateTag is skipped, but CreateFullTag returning null makes the ID
-                // constructor receive null rather than reaching this check.
+                // A null from CreateTag (no tag repository item) is skipped.
                 var tag = CreateTag(tagData2);
                 if (tag == null)
                 {
@@ -220,7 +219,8 @@ namespace Sitecore.Connector.CMP.TaxonomyProvider
 
         public virtual ID CreateTag(TagData data)
         {
-            return new ID(CreateFullTag(data).ID);
+            var tag = CreateFullTag(data);
+            return tag == null ? null : new ID(tag.ID);
         }
 
         public virtual Tag CreateFullTag(TagData data)

@@ -89,11 +89,11 @@ namespace TaxonomyProvider.Tests
         }
 
         [Fact]
-        public void CreateFullTag_NoTagRepositoryItem_ReturnsNull()
+        public void CreateTags_NoTagRepositoryItem_SkipsTheName()
         {
             var empty = new Database(ServiceStrings.DefaultDatabase);
 
-            Assert.Null(new CachedItemTaxonomyProvider().CreateFullTag(new TagData { TagName = "Red" }));
+            Assert.Empty(new CachedItemTaxonomyProvider().CreateTags(new[] { new TagData { TagName = "Red" } }));
             Assert.Empty(empty.Root.Children);
         }
     }
