@@ -94,6 +94,8 @@ namespace Dortenex.M.Sdk
         /// </summary>
         Factories.IEntityFactory EntityFactory { get; }
 
+        Factories.ITypedEntityFactory TypedEntityFactory { get; }
+
         /// <summary>
         /// Returns a new @see cref="MClient"/> for another user than the authenticated one.
         /// </summary>

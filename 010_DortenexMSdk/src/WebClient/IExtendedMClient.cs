@@ -1,5 +1,4 @@
 using Dortenex.M.Sdk.Factories;
-using Dortenex.M.Sdk.MClient.Factories;
 using Dortenex.M.Sdk.Utilities;
 using Dortenex.M.Sdk.WebClient.Contracts;
 using Dortenex.M.Sdk.WebClient.Factories;

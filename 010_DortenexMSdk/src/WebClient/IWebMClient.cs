@@ -15,7 +15,6 @@ using System.Net;
 using System.Collections.Generic;
 using Newtonsoft.Json.Linq;
 using Dortenex.M.Sdk.Factories;
-using Dortenex.M.Sdk.MClient.Factories;
 using Dortenex.M.Sdk.WebClient.Diagnostics;
 using Dortenex.M.Sdk.WebClient.Factories;
 using Dortenex.M.Sdk.WebClient.Mappers;

@@ -6,7 +6,6 @@ using Dortenex.M.Sdk.Contracts;
 using Dortenex.M.Sdk.Contracts.Base;
 using Dortenex.M.Sdk.Contracts.Logging;
 using Dortenex.M.Sdk.Factories;
-using Dortenex.M.Sdk.Models.Legacy;
 using Dortenex.M.Sdk.Models.Logging;
 using Dortenex.M.Sdk.Utilities;
 using Dortenex.M.Sdk.WebClient.Authentication;

@@ -12,7 +12,7 @@ namespace Dortenex.M.Sdk.Mappers
         /// DateTime.MinValue is the sentinel for "no date": it maps to null, and NullableToDate
         /// maps null back to MinValue, so the two round-trip.
         /// </summary>
-        public static DateTime? ToNullableDate(DateTime dateTime)
+        public static DateTime? ToNullableDate(this DateTime dateTime)
         {
             return dateTime == DateTime.MinValue ? (DateTime?) null : dateTime;
         }
@@ -26,12 +26,12 @@ namespace Dortenex.M.Sdk.Mappers
         /// Zero and negative ids count as "no id" and become null; NullableToId turns null back
         /// into 0, so a negative id does not survive a round trip.
         /// </summary>
-        public static long? ToNullableId(long id)
+        public static long? ToNullableId(this long id)
         {
             return id > 0 ? id : (long?) null;
         }
 
-        public static long NullableToId(long? id)
+        public static long NullableToId(this long? id)
         {
             return id ?? 0;
         }
@@ -80,7 +80,7 @@ namespace Dortenex.M.Sdk.Mappers
                 : dict.ToDictionary(x => new CultureInfo(x.Key), x => x.Value);
         }
 
-        public static Dictionary<string, string> MapLabels(IDictionary<CultureInfo, string> dict)
+        public static Dictionary<string, string> MapLabels(this IDictionary<CultureInfo, string> dict)
         {
             return dict == null 
                 ? new Dictionary<string, string>() 

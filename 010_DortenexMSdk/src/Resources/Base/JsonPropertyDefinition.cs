@@ -1,5 +1,4 @@
 using System.Diagnostics.CodeAnalysis;
-using Dortenex.M.Sdk.Compat;
 using Newtonsoft.Json;
 
 namespace Dortenex.M.Sdk.Resources.Base

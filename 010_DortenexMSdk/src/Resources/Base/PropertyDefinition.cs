@@ -1,6 +1,7 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using Dortenex.M.Base.Web.Api.Models;
+using Dortenex.M.Base.Web.Api.Models.Converters;
 using Newtonsoft.Json;
 
 namespace Dortenex.M.Sdk.Resources.Base

@@ -1,5 +1,6 @@
 using Newtonsoft.Json;
 using Dortenex.M.Base.Web.Api.Models;
+using Dortenex.M.Base.Web.Api.Models.Converters;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 

@@ -1,4 +1,5 @@
 using Newtonsoft.Json;
+using Dortenex.M.Base.Web.Api.Models;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 

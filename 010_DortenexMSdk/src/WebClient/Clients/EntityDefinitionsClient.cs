@@ -18,6 +18,8 @@ using Dortenex.M.Sdk.WebClient.Http;
 using Dortenex.M.Sdk.WebClient.Mappers;
 using Dortenex.M.Sdk.Utilities;
 using Dortenex.M.Sdk.Resources.Base;
+using EntityDefinitionResource = Dortenex.M.Sdk.Resources.Base.EntityDefinitionResource;
+using EntityDefinitionCollectionResource = Dortenex.M.Sdk.Resources.Base.EntityDefinitionCollectionResource;
 
 namespace Dortenex.M.Sdk.WebClient.Clients
 {
@@ -171,7 +173,7 @@ namespace Dortenex.M.Sdk.WebClient.Clients
             {
                 return await GetDefinitionBatchedAsync(names,
                         (namesThisBatch, batchSize, includeConditionalMembers)
-                            => _client.LinkHelper.DefinitionsToLinksAsync(namesThisBatch, batchSize: batchSize, includeConditionalMembers: includeConditionalMembers))
+                            => _client.LinkHelper.DefinitionsToLinksAsync(namesThisBatch, take: batchSize, includeConditionalMembers: includeConditionalMembers))
                     .ConfigureAwait(false);
             }
 
@@ -242,7 +244,7 @@ namespace Dortenex.M.Sdk.WebClient.Clients
             {
                 return await GetDefinitionBatchedAsync(ids,
                     (idsThisBatch, batchSize, includeConditionalMembers)
-                        => _client.LinkHelper.DefinitionsToLinksAsync(idsThisBatch, batchSize: batchSize, includeConditionalMembers: includeConditionalMembers))
+                        => _client.LinkHelper.DefinitionsToLinksAsync(idsThisBatch, take: batchSize, includeConditionalMembers: includeConditionalMembers))
                     .ConfigureAwait(false);
             }
 

@@ -2,13 +2,12 @@ using System.Threading.Tasks;
 using Dortenex.M.Base.Web.Api.Models;
 using Dortenex.M.Sdk.Contracts.Base;
 using Dortenex.M.Sdk.Resources.Base;
+using RelationResource = Dortenex.M.Sdk.Resources.Base.RelationResource;
 using Dortenex.M.Sdk.WebClient.Http;
 using Dortenex.M.Framework.Essentials.LoadOptions;
 using System.Net.Http;
-using Dortenex.M.Sdk.WebClient.Authorization;
 using Newtonsoft.Json;
 using Dortenex.M.Sdk.WebClient.Mappers;
-using Dortenex.M.Sdk.WebClient.Hypermedia;
 
 namespace Dortenex.M.Sdk.WebClient.Clients
 {

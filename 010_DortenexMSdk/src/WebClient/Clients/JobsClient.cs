@@ -5,7 +5,7 @@ using Dortenex.M.Base.Web.Api.Models;
 using Dortenex.M.Sdk.Clients;
 using Dortenex.M.Sdk.Contracts.Jobs;
 using Dortenex.M.Sdk.Exceptions;
-using Dortenex.M.Sdk.Resources.Dam;
+using Dortenex.M.Dam.Web.Api.Models;
 using Dortenex.M.Sdk.Utilities;
 using Dortenex.M.Sdk.WebClient.Http;
 using Dortenex.M.Sdk.WebClient.Mappers;

@@ -1,6 +1,9 @@
 using Dortenex.M.Base.Web.Api.Models;
 using Dortenex.M.Sdk.Clients;
 using Dortenex.M.Sdk.Resources.Base;
+using EntityPermission = Dortenex.M.Sdk.Resources.Base.EntityPermission;
+using PermissionsResource = Dortenex.M.Sdk.Resources.Base.PermissionsResource;
+using UserEntityPermissionsResource = Dortenex.M.Sdk.Resources.Base.UserEntityPermissionsResource;
 using Dortenex.M.Sdk.Utilities;
 using Dortenex.M.Sdk.WebClient.Http;
 using System.Collections.Generic;

@@ -2,6 +2,7 @@ using Dortenex.M.Base.Web.Api.Models;
 using Dortenex.M.Sdk.Clients;
 using Dortenex.M.Sdk.Contracts.Policies;
 using Dortenex.M.Sdk.Resources.Base;
+using PolicyResource = Dortenex.M.Sdk.Resources.Base.PolicyResource;
 using Dortenex.M.Sdk.Utilities;
 using Dortenex.M.Sdk.WebClient.Http;
 using Dortenex.M.Sdk.WebClient.Mappers;

@@ -44,7 +44,7 @@ namespace Dortenex.M.Sdk.WebClient.Clients
             if (await _client.VersionChecker.IsCompatibleAsync(new FileVersion(3, 1, 0)).ConfigureAwait(continueOnCapturedContext: false))
             {
                 IQueryLoadConfiguration queryLoadConfiguration = ResolveLoadConfiguration(query, loadConfiguration);
-                Resources.Base.QueryResultResource queryResultResource = await _schemaQuerying.QueryWithSchemaAsync(query, queryLoadConfiguration).ConfigureAwait(continueOnCapturedContext: false);
+                Sdk.Resources.Base.QueryResultResource queryResultResource = await _schemaQuerying.QueryWithSchemaAsync(query, queryLoadConfiguration).ConfigureAwait(continueOnCapturedContext: false);
                 // The resolved query load configuration is mapped back so the result mapper sees
                 // what was actually requested.
                 loadConfiguration = QueryLoadConfigurationMapper.ToEntityLoadConfiguration(queryLoadConfiguration);
@@ -60,7 +60,7 @@ namespace Dortenex.M.Sdk.WebClient.Clients
             queryCopy.ScrollTime = null;
             queryCopy.MakeSureEntitiesAreLoaded();
 
-            Resources.Base.QueryResultResource copyResultResource;
+            Sdk.Resources.Base.QueryResultResource copyResultResource;
             if (loadConfiguration != null)
             {
                 // A given load configuration replaces the query's own; without one, the copy keeps
@@ -84,7 +84,7 @@ namespace Dortenex.M.Sdk.WebClient.Clients
             {
                 // Newer servers are asked for ids only through the built-in ids load
                 // configuration.
-                Resources.Base.QueryResultResource queryResult = await _schemaQuerying.QueryWithSchemaAsync(query, QueryLoadConfiguration.Ids).ConfigureAwait(continueOnCapturedContext: false);
+                Sdk.Resources.Base.QueryResultResource queryResult = await _schemaQuerying.QueryWithSchemaAsync(query, QueryLoadConfiguration.Ids).ConfigureAwait(continueOnCapturedContext: false);
                 return await _mapper.MapEntityIdQueryResult(queryResult, query).ConfigureAwait(continueOnCapturedContext: false);
             }
 
@@ -93,7 +93,7 @@ namespace Dortenex.M.Sdk.WebClient.Clients
             // Older servers get a copy limited to ids, leaving the caller's query untouched.
             queryCopy.MakeSureOnlyIdsAreLoaded();
 
-            Resources.Base.QueryResultResource copyQueryResult = await _schemaQuerying.QueryWithSchemaAsync(queryCopy).ConfigureAwait(continueOnCapturedContext: false);
+            Sdk.Resources.Base.QueryResultResource copyQueryResult = await _schemaQuerying.QueryWithSchemaAsync(queryCopy).ConfigureAwait(continueOnCapturedContext: false);
             return await _mapper.MapEntityIdQueryResult(copyQueryResult, query).ConfigureAwait(continueOnCapturedContext: false);
         }
 

@@ -2,7 +2,7 @@ using Newtonsoft.Json.Linq;
 using Dortenex.M.Base.Web.Api.Models;
 using Dortenex.M.Sdk.Clients;
 using Dortenex.M.Sdk.Exceptions;
-using Dortenex.M.Sdk.Resources.Scripting;
+using Dortenex.M.Base.Web.Api.Models.Scripting.ActionScript;
 using Dortenex.M.Sdk.Utilities;
 using Dortenex.M.Sdk.WebClient.Http;
 using System;

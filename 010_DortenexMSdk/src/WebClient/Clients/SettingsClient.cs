@@ -1,5 +1,4 @@
 using Newtonsoft.Json.Linq;
-using Dortenex.M.Sdk.Contracts.Clients;
 using Dortenex.M.Sdk.Models.Clients;
 using Dortenex.M.Sdk.Utilities;
 using Dortenex.M.Sdk.WebClient.Http;

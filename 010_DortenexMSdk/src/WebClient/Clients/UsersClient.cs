@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using Dortenex.M.Sdk.Models.Clients;
 using Dortenex.M.Sdk.WebClient.Http;
-using Dortenex.M.Sdk.Resources.Portal;
+using Dortenex.M.Portal.Web.Api.Models;
 using Dortenex.M.Sdk.Utilities;
 
 namespace Dortenex.M.Sdk.WebClient.Clients

@@ -3,7 +3,7 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Dortenex.M.Sdk.Resources;
+using Dortenex.M.Base.Web.Api.Models;
 using Dortenex.M.Sdk.Utilities;
 
 namespace Dortenex.M.Sdk.WebClient.Http

@@ -24,7 +24,7 @@ namespace Dortenex.M.Sdk.WebClient.Http
     [ExcludeFromCodeCoverage]
     internal class InternalClient : IInternalClient
     {
-        private readonly Lazy<PolicyWrap<HttpResponseMessage>> _resiliencePolicies;
+        private readonly Lazy<AsyncPolicyWrap<HttpResponseMessage>> _resiliencePolicies;
         private readonly Lazy<HttpClient> _client;
         private readonly string _clientId;
         private readonly string _clientSecret;
@@ -77,7 +77,7 @@ namespace Dortenex.M.Sdk.WebClient.Http
             SdkGuard.NotNull(nameof(serviceEndpoint), serviceEndpoint);
             // Both members are lazy, so the policies and the pooled client are created on first
             // Send.
-            _resiliencePolicies = new Lazy<PolicyWrap<HttpResponseMessage>>(() => CreatePolicies());
+            _resiliencePolicies = new Lazy<AsyncPolicyWrap<HttpResponseMessage>>(() => CreatePolicies());
             _client = new Lazy<HttpClient>(() => HttpClientPool.GetClient(serviceEndpoint));
         }
 
@@ -410,7 +410,7 @@ namespace Dortenex.M.Sdk.WebClient.Http
         /// The timeout is outermost, so it bounds the whole sequence, including every retry and
         /// wait. The token refresh is innermost, so it retries each attempt directly.
         /// </summary>
-        private PolicyWrap<HttpResponseMessage> CreatePolicies()
+        private AsyncPolicyWrap<HttpResponseMessage> CreatePolicies()
         {
             var refreshTokenPolicy = Policy
                 .Handle<TokenExpiredException>()

@@ -1,7 +1,7 @@
 using System.Net.Http;
 using System.Net.Http.Headers;
 using Newtonsoft.Json;
-using Dortenex.M.Sdk.Resources;
+using Dortenex.M.Base.Web.Api.Models;
 
 namespace Dortenex.M.Sdk.WebClient.Http
 {

@@ -9,13 +9,13 @@ namespace Dortenex.M.Sdk.WebClient.Mappers
     /// </summary>
     internal static class DataSourceTypeMapper
     {
-        internal static DataSourceType Map(Contracts.Base.DataSourceType type)
+        internal static DataSourceType Map(Sdk.Contracts.Base.DataSourceType type)
         {
             switch (type)
             {
-                case Contracts.Base.DataSourceType.Flat:
+                case Sdk.Contracts.Base.DataSourceType.Flat:
                     return DataSourceType.Flat;
-                case Contracts.Base.DataSourceType.Hierarchical:
+                case Sdk.Contracts.Base.DataSourceType.Hierarchical:
                     return DataSourceType.Hierarchical;
                 default:
                     // The message shows the enum's type name, not the unsupported value itself.

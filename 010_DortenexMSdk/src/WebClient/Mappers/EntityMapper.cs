@@ -11,7 +11,8 @@ using Dortenex.M.Sdk.Exceptions;
 using Dortenex.M.Sdk.Mappers;
 using Dortenex.M.Sdk.Models.Base;
 using Dortenex.M.Sdk.Resources.Base;
-using Dortenex.M.Sdk.Resources.MinimalSchema;
+using EntityResource = Dortenex.M.Sdk.Resources.Base.EntityResource;
+using Dortenex.M.Base.Web.Api.Models.EntityExtensions;
 using Dortenex.M.Sdk.Utilities;
 using Dortenex.M.Sdk.WebClient.Models;
 

@@ -6,7 +6,7 @@ using Newtonsoft.Json.Linq;
 using Dortenex.M.Base.Web.Api.Models;
 using Dortenex.M.Sdk.Contracts.Jobs;
 using Dortenex.M.Sdk.Models.Jobs;
-using Dortenex.M.Sdk.Resources.Dam;
+using Dortenex.M.Dam.Web.Api.Models;
 
 namespace Dortenex.M.Sdk.WebClient.Mappers
 {

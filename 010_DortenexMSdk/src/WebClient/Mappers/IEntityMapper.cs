@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Dortenex.M.Sdk.Contracts.Base;
 using Dortenex.M.Sdk.Resources.Base;
-using Dortenex.M.Sdk.Resources.MinimalSchema;
+using Dortenex.M.Base.Web.Api.Models.EntityExtensions;
 
 namespace Dortenex.M.Sdk.WebClient.Mappers
 {

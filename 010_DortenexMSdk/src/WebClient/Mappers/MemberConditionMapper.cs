@@ -3,6 +3,7 @@ using Dortenex.M.Sdk.Contracts.Base;
 using Dortenex.M.Sdk.Exceptions;
 using Dortenex.M.Sdk.Models.Base.MemberConditions;
 using Dortenex.M.Sdk.Resources.Base;
+using MemberCondition = Dortenex.M.Sdk.Resources.Base.MemberCondition;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -8,6 +8,15 @@ using Dortenex.M.Sdk.Exceptions;
 using Dortenex.M.Sdk.Mappers;
 using Dortenex.M.Sdk.Models.Base;
 using Dortenex.M.Sdk.Resources.Base;
+using PropertyDefinition = Dortenex.M.Sdk.Resources.Base.PropertyDefinition;
+using StringPropertyDefinition = Dortenex.M.Sdk.Resources.Base.StringPropertyDefinition;
+using LongPropertyDefinition = Dortenex.M.Sdk.Resources.Base.LongPropertyDefinition;
+using JsonPropertyDefinition = Dortenex.M.Sdk.Resources.Base.JsonPropertyDefinition;
+using IntegerPropertyDefinition = Dortenex.M.Sdk.Resources.Base.IntegerPropertyDefinition;
+using DecimalPropertyDefinition = Dortenex.M.Sdk.Resources.Base.DecimalPropertyDefinition;
+using DateTimeOffsetPropertyDefinition = Dortenex.M.Sdk.Resources.Base.DateTimeOffsetPropertyDefinition;
+using DateTimePropertyDefinition = Dortenex.M.Sdk.Resources.Base.DateTimePropertyDefinition;
+using BooleanPropertyDefinition = Dortenex.M.Sdk.Resources.Base.BooleanPropertyDefinition;
 using Dortenex.M.Sdk.Utilities;
 
 using LocalMemberDefinition = Dortenex.M.Sdk.Resources.Base.MemberDefinition;

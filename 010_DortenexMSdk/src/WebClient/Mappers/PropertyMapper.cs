@@ -6,7 +6,7 @@ using System.Linq;
 using Dortenex.M.Sdk.Contracts.Base;
 using Dortenex.M.Sdk.Exceptions;
 using Dortenex.M.Sdk.Resources.Base;
-using Dortenex.M.Sdk.Resources.MinimalSchema;
+using Dortenex.M.Base.Web.Api.Models.EntityExtensions;
 using Dortenex.M.Sdk.Models.Base;
 using Dortenex.M.Sdk.Utilities;
 

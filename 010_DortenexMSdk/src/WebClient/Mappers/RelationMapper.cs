@@ -7,7 +7,8 @@ using Dortenex.M.Framework.Essentials.LoadOptions;
 using Dortenex.M.Sdk.Contracts.Base;
 using Dortenex.M.Sdk.Exceptions;
 using Dortenex.M.Sdk.Resources.Base;
-using Dortenex.M.Sdk.Resources.MinimalSchema;
+using EntityResource = Dortenex.M.Sdk.Resources.Base.EntityResource;
+using Dortenex.M.Base.Web.Api.Models.EntityExtensions;
 using Dortenex.M.Sdk.Utilities;
 using Dortenex.M.Sdk.WebClient.Models.Relations;
 using RelationResource = Dortenex.M.Sdk.Resources.Base.RelationResource;
@@ -41,8 +42,8 @@ namespace Dortenex.M.Sdk.WebClient.Mappers
             foreach (var definition in schemaWrapper.Relations)
             {
                 var name = definition.Name;
-                var cardinality = RelationCardinalityMapper.Map(definition.Cardinality);
-                var role = RelationRoleMapper.Map(definition.Role);
+                var cardinality = RelationCardinalityMapper.Map((Sdk.Resources.Base.Cardinality)definition.Cardinality);
+                var role = RelationRoleMapper.Map((Sdk.Resources.Base.Role)definition.Role);
 
                 // Try to get the nested relation data.
                 if (!resource.Relations.TryGetValue(definition.Name, out var resourceObj))
@@ -204,8 +205,8 @@ namespace Dortenex.M.Sdk.WebClient.Mappers
             {
                 if (parentSingleC.Child != null)
                 {
-                    var child = await _client.LinkHelper.EntityToLinkAsync(parentSingleC.Child.Value).ConfigureAwait(false);
-                    resource.Child = new EntityLink(child.Uri);
+                    var childLink = await _client.LinkHelper.EntityToLinkAsync(parentSingleC.Child.Value).ConfigureAwait(false);
+                    resource.Child = new EntityLink(childLink.Uri);
                 }
                 else
                     resource.Child = null;

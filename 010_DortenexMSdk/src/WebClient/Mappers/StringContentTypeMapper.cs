@@ -8,18 +8,18 @@ namespace Dortenex.M.Sdk.WebClient.Mappers
         /// The two enums are mapped member by member, so a value added to either enum throws until
         /// it is listed here.
         /// </summary>
-        internal static Contracts.Base.StringContentType Map(Resources.Base.StringContentType contentType)
+        internal static Sdk.Contracts.Base.StringContentType Map(Sdk.Resources.Base.StringContentType contentType)
         {
             switch (contentType)
             {
-                case Resources.Base.StringContentType.Code:
-                    return Contracts.Base.StringContentType.Code;
-                case Resources.Base.StringContentType.Html:
-                    return Contracts.Base.StringContentType.Html;
-                case Resources.Base.StringContentType.MultiLine:
-                    return Contracts.Base.StringContentType.MultiLine;
-                case Resources.Base.StringContentType.SingleLine:
-                    return Contracts.Base.StringContentType.SingleLine;
+                case Sdk.Resources.Base.StringContentType.Code:
+                    return Sdk.Contracts.Base.StringContentType.Code;
+                case Sdk.Resources.Base.StringContentType.Html:
+                    return Sdk.Contracts.Base.StringContentType.Html;
+                case Sdk.Resources.Base.StringContentType.MultiLine:
+                    return Sdk.Contracts.Base.StringContentType.MultiLine;
+                case Sdk.Resources.Base.StringContentType.SingleLine:
+                    return Sdk.Contracts.Base.StringContentType.SingleLine;
                 default:
                     throw new InternalException($"String content type '{contentType.ToString()}' is not supported.");
             }
@@ -28,18 +28,18 @@ namespace Dortenex.M.Sdk.WebClient.Mappers
         /// <summary>
         /// The reverse mapping must cover the same four members as the one above.
         /// </summary>
-        internal static Resources.Base.StringContentType Map(Contracts.Base.StringContentType contentType)
+        internal static Sdk.Resources.Base.StringContentType Map(Sdk.Contracts.Base.StringContentType contentType)
         {
             switch (contentType)
             {
-                case Contracts.Base.StringContentType.Code:
-                    return Resources.Base.StringContentType.Code;
-                case Contracts.Base.StringContentType.Html:
-                    return Resources.Base.StringContentType.Html;
-                case Contracts.Base.StringContentType.MultiLine:
-                    return Resources.Base.StringContentType.MultiLine;
-                case Contracts.Base.StringContentType.SingleLine:
-                    return Resources.Base.StringContentType.SingleLine;
+                case Sdk.Contracts.Base.StringContentType.Code:
+                    return Sdk.Resources.Base.StringContentType.Code;
+                case Sdk.Contracts.Base.StringContentType.Html:
+                    return Sdk.Resources.Base.StringContentType.Html;
+                case Sdk.Contracts.Base.StringContentType.MultiLine:
+                    return Sdk.Resources.Base.StringContentType.MultiLine;
+                case Sdk.Contracts.Base.StringContentType.SingleLine:
+                    return Sdk.Resources.Base.StringContentType.SingleLine;
                 default:
                     throw new InternalException($"String content type '{contentType.ToString()}' is not supported.");
             }

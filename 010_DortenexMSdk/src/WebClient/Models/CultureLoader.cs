@@ -7,6 +7,7 @@ using Dortenex.M.Framework.Essentials.LoadOptions;
 using Dortenex.M.Sdk.Contracts.Base;
 using Dortenex.M.Sdk.Exceptions;
 using Dortenex.M.Sdk.Utilities;
+using ICultureLoader = Dortenex.M.Sdk.Utilities.ICultureLoader;
 using Dortenex.M.Sdk.WebClient.Caches;
 using System.Globalization;
 using System.Linq;
@@ -102,7 +103,7 @@ namespace Dortenex.M.Sdk.WebClient.Models
                 throw new InternalException("Could not find any cultures.");
             }
 
-            var valueJson = await setting.GetPropertyValueAsync<JToken>("M.Setting.Value", MemberLoadOption.Loaded).ConfigureAwait(false);
+            var valueJson = await setting.GetPropertyValueAsync<JToken>("M.Setting.Value", MemberLoadOption.LocalOnly).ConfigureAwait(false);
             if (valueJson == null)
             {
                 throw new InternalException("Could not find any cultures.");

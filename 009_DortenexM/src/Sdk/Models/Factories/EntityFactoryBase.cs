@@ -62,6 +62,24 @@ namespace Dortenex.M.Sdk.Models.Factories
             _entityCreator = entityCreator;
         }
 
+        /// <summary>
+        /// Initializes a new instance of the <see cref="EntityFactoryBase{T}"/> class that creates
+        /// entities through the client's <see cref="IMClient.TypedEntityFactory"/>.
+        /// </summary>
+        protected EntityFactoryBase(
+            IMClient client,
+            IRelationFactory relationFactory,
+            ICultureLoader cultureLoader)
+        {
+            SdkGuard.NotNull(nameof(client), client);
+            SdkGuard.NotNull(nameof(relationFactory), relationFactory);
+            SdkGuard.NotNull(nameof(cultureLoader), cultureLoader);
+
+            _client = client;
+            _relationFactory = relationFactory;
+            _cultureLoader = cultureLoader;
+        }
+
         /// <inheritdoc />
         public async Task<IEntity> CreateAsync(string definitionName, ICultureLoadOption cultureLoadOption = null)
         {
@@ -98,7 +116,7 @@ namespace Dortenex.M.Sdk.Models.Factories
 
             // The definition name in args decides which typed creator runs, so it must be set
             // before this call.
-            var entity = _entityCreator.CreateTypedEntity(args);
+            var entity = _entityCreator != null ? _entityCreator.CreateTypedEntity(args) : (T)_client.TypedEntityFactory.CreateEntity(args);
             // Tracking starts only after all properties and relations are attached, so the initial
             // values are not recorded as changes.
             entity.StartTracking();

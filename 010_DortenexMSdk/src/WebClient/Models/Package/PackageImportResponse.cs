@@ -116,7 +116,7 @@ namespace Dortenex.M.Sdk.WebClient.Models.Package
             {
                 Filter = new CompositeQueryFilter()
                 {
-                    Children = new[]
+                    Children = new QueryFilter[]
                     {
                         new DefinitionQueryFilter()
                         {
@@ -129,7 +129,7 @@ namespace Dortenex.M.Sdk.WebClient.Models.Package
                         },
                         new CreatedOnQueryFilter()
                         {
-                            Operator = ComparisonOperator.GreaterThanOrEqualTo,
+                            Operator = ComparisonOperator.Gte,
                             Value = fetchJob.CreatedOn.Value
                         },
                     }

@@ -1,4 +1,3 @@
-using Dortenex.M.Framework.Essentials.MemberDefinitions;
 using Dortenex.M.Sdk.Contracts.Base;
 using Dortenex.M.Sdk.Contracts.Notifications;
 using Dortenex.M.Sdk.Models.TypedEntities;

@@ -1,0 +1,19 @@
+using Dortenex.M.Sdk.Contracts.Base;
+using Dortenex.M.Sdk.Models.Base;
+using Dortenex.M.Sdk.Utilities;
+
+namespace Dortenex.M.Sdk.Factories
+{
+    /// <summary>
+    /// Base of the client's typed entity factory.
+    /// </summary>
+    public abstract class TypedEntityFactoryBase : ITypedEntityFactory
+    {
+        protected TypedEntityFactoryBase(IMClient client)
+        {
+            SdkGuard.NotNull(nameof(client), client);
+        }
+
+        public abstract IEntity CreateEntity(EntityConstructionArgs args);
+    }
+}
