@@ -7,7 +7,6 @@ using Microsoft.Extensions.Logging;
 using Newtonsoft.Json;
 using Dortenex.M.Framework.Essentials.LoadOptions;
 using Dortenex.M.Sdk.Contracts.Base;
-using Dortenex.M.Sdk.Contracts.Enums;
 using Dortenex.M.Sdk.Exceptions;
 using System;
 using System.Collections.Generic;
@@ -105,7 +104,7 @@ namespace GARVIVEX.ProductSync.Common.Synchronizer
                 var propertyValueDict = await GetPropertyDictionary(contentHubEntity, mappedProperty.Key);
                 // The indexer throws if the entity's dictionary has no entry for that key, and the
                 // CultureInfo constructor throws if the stored value is not a valid culture name.
-                var prevIsoCulture = propertyValueDict[status];
+                var prevIsoCulture = propertyValueDict[status.ToString()];
                 var cultureInfo = new System.Globalization.CultureInfo(prevIsoCulture);
                 // Every multi-language property is blanked for that one culture, and the mapped
                 // properties are applied afterwards so their values win over the cleared ones.
@@ -247,9 +246,9 @@ namespace GARVIVEX.ProductSync.Common.Synchronizer
             // relation is then looked up by type alone.
             RelationRole? relationRole = Enum.TryParse<RelationRole>(relation.RelationRole, out var role) ? role : default(RelationRole?);
 
-            // The relation is loaded remotely so the current set of linked ids is modified, not a
+            // The relation is loaded from the hub when missing, so the current set of linked ids is modified, not a
             // possibly unloaded local copy.
-            var relationNullable = await contentHubEntity.GetRelationAsync(relation.RelationType, relationRole, MemberLoadOption.Remote);
+            var relationNullable = await contentHubEntity.GetRelationAsync(relation.RelationType, relationRole, MemberLoadOption.LazyLoading);
             if (relationNullable == null)
             {
                 this.logger.LogWarning($"There is not a relation with the name {relation.TargetType}");
@@ -347,7 +346,7 @@ namespace GARVIVEX.ProductSync.Common.Synchronizer
             // A role string that does not parse to RelationRole is treated as no role.
             RelationRole? relationRole = Enum.TryParse<RelationRole>(relation.RelationRole, out var role) ? role : default(RelationRole?);
 
-            var relationNullable = await contentHubEntity.GetRelationAsync(relation.RelationType, relationRole, MemberLoadOption.Remote);
+            var relationNullable = await contentHubEntity.GetRelationAsync(relation.RelationType, relationRole, MemberLoadOption.LazyLoading);
             if (relationNullable == null)
             {
                 this.logger.LogWarning($"There is not a relation with the name {relation.TargetType}");

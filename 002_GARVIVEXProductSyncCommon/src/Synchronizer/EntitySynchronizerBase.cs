@@ -128,7 +128,7 @@ namespace GARVIVEX.ProductSync.Common.Synchronizer
                         // adding a value already present leaves the list unchanged, and duplicates
                         // already stored collapse to one.
                         var list = (await GetPropertyValuesList(entity, propertyName)).ToHashSet();
-                        list.Add(mappedProperty.Value);
+                        list.Add(mappedProperty.Value.ToString());
 
                         // The set is joined back with the configured separator, so its order is
                         // not guaranteed to match the stored order.
@@ -142,7 +142,7 @@ namespace GARVIVEX.ProductSync.Common.Synchronizer
                         // If the property is missing or not a string, the list starts empty and
                         // the write below stores an empty string.
                         var list = (await GetPropertyValuesList(entity, propertyName)).ToHashSet();
-                        list.Remove(mappedProperty.Value);
+                        list.Remove(mappedProperty.Value.ToString());
 
                         entity.SetPropertyValue(propertyName, string.Join(delimiter, list));
                         break;
@@ -185,7 +185,7 @@ namespace GARVIVEX.ProductSync.Common.Synchronizer
                         var dictionary = await GetPropertyDictionary(entity, propertyName);
                         // A missing key leaves the dictionary unchanged, but it is still written
                         // back.
-                        dictionary.Remove(mappedProperty.Value);
+                        dictionary.Remove(mappedProperty.Value.ToString());
 
                         entity.SetPropertyValue(propertyName, JsonConvert.SerializeObject(dictionary));
                         break;
