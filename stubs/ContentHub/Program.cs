@@ -1,7 +1,7 @@
 // Stands in for the content hub server: one ASP.NET Core app on 127.0.0.1 (port from --urls,
 // default 5080) with an in-memory store seeded from data.json (setting DataFile overrides the path).
 // Each part of the server maps its own routes from the store: GraphQL.cs for the GraphQL API and
-// the public-link content.
+// the public-link content, Rest.cs for the REST API of the web client (store in Store.cs).
 using System;
 using System.IO;
 using Microsoft.AspNetCore.Builder;
@@ -22,6 +22,7 @@ namespace ContentHub
             var app = builder.Build();
             var data = JObject.Parse(File.ReadAllText(app.Configuration["DataFile"] ?? Path.Combine(AppContext.BaseDirectory, "data.json")));
             GraphQLApi.Map(app, data);
+            RestApi.Map(app, data);
             return app;
         }
     }
