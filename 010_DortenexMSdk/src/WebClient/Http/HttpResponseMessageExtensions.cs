@@ -68,7 +68,7 @@ namespace Dortenex.M.Sdk.WebClient.Http
                     // {"fileCategoryId":["The file type is not accepted, supported types are: image/gif, image/png, image/jpeg, image/tiff, image/vnd.adobe.photoshop, image/vnd.microsoft.icon, image/x-pcx, image/x-ms-bmp, image/bmp, image/x-tiff, image/svg+xml, video/mp4, video/webm, video/3gp, application/x-shockwave-flash, video/x-flv, video/x-matroska, video/mpeg, video/quicktime"]}
                     validationFailures = JObject.Parse(content)
                         .Properties()
-                        .Select(p => new ValidationFailure(p.Name, p.Value.Value<string>()))
+                        .Select(p => new ValidationFailure(p.Value.Value<string>(), p.Name))
                         .ToList();
                 }
                 catch
