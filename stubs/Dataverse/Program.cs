@@ -2,7 +2,7 @@
 // (Microsoft.PowerPlatform.Dataverse.Client, connection string AuthType=ClientSecret;SkipDiscovery=true)
 // calls it: the 401 challenge on /XRMServices/2011/Organization.svc/web naming the token authority,
 // the client-credentials token at /tfp/{tenant}/{policy}/oauth2/v2.0/token, RetrieveCurrentOrganization,
-// and GET /api/data/v9.2/{table} over the tables of data.json (setting DataFile), with $filter
+// and GET /api/data/v9.2/{table} over the tables of dataverse-data.json (setting DataFile), with $filter
 // (clauses joined by "and": eq on a string, ge on a date), $select and paging by @odata.nextLink
 // (setting PageSize). It listens on Address (default 127.0.0.2), ports 80 and 443, as the client needs
 // the default ports; the HTTPS certificate is made at start and written, after the system CA bundle,
@@ -43,7 +43,7 @@ namespace Dataverse
                 k.Listen(IPAddress.Parse(address), 443, l => l.UseHttps(certificate));
             });
             var app = builder.Build();
-            using var reader = new JsonTextReader(File.OpenText(config["DataFile"] ?? Path.Combine(AppContext.BaseDirectory, "data.json"))) { DateParseHandling = DateParseHandling.None };
+            using var reader = new JsonTextReader(File.OpenText(config["DataFile"] ?? Path.Combine(AppContext.BaseDirectory, "dataverse-data.json"))) { DateParseHandling = DateParseHandling.None };
             var tables = JObject.Load(reader);
             var pageSize = int.Parse(config["PageSize"] ?? "50");
             var authority = $"https://{address}/tfp/{config["Tenant"] ?? "dataverse"}/{config["Policy"] ?? "b2c_1_sync"}/oauth2";
