@@ -89,9 +89,9 @@ namespace ProductSync.Tests
             Assert.Equal(held.Count, result.NumberOfEntitiesCreated);
             var chair = held["GRV.Product/P100"];
             Assert.Equal("Chair", (string)chair["properties"]["ProductName"]["en-US"]);
-            Assert.Equal("Stuhl", (string)chair["properties"]["ProductName"]["de-DE"]);
+            Assert.Equal("Stoel", (string)chair["properties"]["ProductName"]["nl-BE"]);
             Assert.Equal("CHAIR (RED)", (string)chair["properties"]["ProductLabel"]);
-            Assert.Equal("Frühling 2024", (string)held["GRV.Catalog/SS24"]["properties"]["CatalogName"]["de-DE"]);
+            Assert.Equal("Lente 2024", (string)held["GRV.Catalog/SS24"]["properties"]["CatalogName"]["nl-BE"]);
             Assert.Equal(held["GRV.Color/RED"]["id"], chair["relations"]["ColorToProduct:Child"][0]);
             Assert.Equal(held["GRV.Catalog/SS24"]["id"], chair["relations"]["CatalogToProduct:Child"][0]);
             Assert.Equal(chair["id"], held["GRV.ProductVariant/P100-S"]["relations"]["ProductToVariant:Child"][0]);
@@ -103,11 +103,18 @@ namespace ProductSync.Tests
             using var services = Services();
             await FullSync(services);
             var first = await Held(services);
+            var hub = services.GetRequiredService<IContentHubRepository>();
+            var chair = await hub.GetEntityByIdentifierAsync("P100");
+            chair.SetPropertyValue("ProductLabel", "changed in the hub");
+            await hub.SaveEntityAsync(chair);
 
             var second = await FullSync(services);
 
+            var held = await Held(services);
             Assert.Empty(second.CreatedEntityIds);
-            Assert.Equal(first.Keys, (await Held(services)).Keys);
+            Assert.Equal(new[] { chair.Id.Value }, second.UpdatedEntityIds);
+            Assert.Equal(first.Keys, held.Keys);
+            Assert.Equal("CHAIR (RED)", (string)held["GRV.Product/P100"]["properties"]["ProductLabel"]);
         }
 
         [Fact]
@@ -118,17 +125,18 @@ namespace ProductSync.Tests
             var synchronizer = services.GetRequiredService<IEntitySynchronizer>();
 
             await synchronizer.DeleteRelationAsync(await Map(services, "producttocatalogrelation", "Delete", new { grv_productnumber = "P100", grv_catalogcode = "SS24" }));
-            await synchronizer.DeleteTranslationAsync(await Map(services, "producttranslation", "Delete", new { grv_productnumber = "P100", grv_languagecode = "1031" }));
-            var deleted = await synchronizer.DeleteEntityAsync(await Map(services, "product", "Update", new { grv_productnumber = "P200", grv_name = "Table" }));
+            await synchronizer.DeleteTranslationAsync(await Map(services, "producttranslation", "Delete", new { grv_productnumber = "P100", grv_languagecode = "2067" }));
+            var oak = (await Held(services))["GRV.Color/OAK"];
+            var deleted = await synchronizer.DeleteEntityAsync(await Map(services, "color", "Update", new { grv_colorcode = "OAK", grv_name = "Oak" }));
 
             var held = await Held(services);
             var chair = held["GRV.Product/P100"];
             Assert.Null(chair["relations"]["CatalogToProduct:Child"]);
-            Assert.Equal("", (string)chair["properties"]["ProductName"]["de-DE"]);
+            Assert.Equal("", (string)chair["properties"]["ProductName"]["nl-BE"]);
             Assert.Equal("Chair", (string)chair["properties"]["ProductName"]["en-US"]);
             Assert.Equal("{}", (string)chair["properties"]["Translations"]);
-            Assert.Single(deleted.DeletedEntityIds);
-            Assert.False(held.ContainsKey("GRV.Product/P200"));
+            Assert.Equal(new[] { (long)oak["id"] }, deleted.DeletedEntityIds);
+            Assert.False(held.ContainsKey("GRV.Color/OAK"));
         }
 
         [Fact]
