@@ -3,9 +3,10 @@
 // GET /api with the server version (ContentHub:Version, default 4.2.0.0) and the route templates the
 // client resolves by name, and under them entity definitions, entities (create, update, delete, query,
 // scroll, life cycle, permissions), data sources, policies, users, commands, action scripts (Scriban
-// templates over the arguments), package export, fetch jobs, uploads and notifications. Every answer
-// is computed from the Store and the request; failures carry the bodies the client's HandleErrors reads
-// ({"Message": ...} for 404, {field: message} for 400). GET /api/notifications shows the sent ones.
+// templates whose variables are the arguments and user; a missing one fails the script), package
+// export, fetch jobs, uploads and notifications. Every answer is computed from the Store and the
+// request; failures carry the bodies the client's HandleErrors reads ({"Message": ...} for 404,
+// {field: message} for 400). GET /api/notifications shows the sent ones.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -595,8 +596,9 @@ namespace ContentHub
                     {
                         var template = Template.Parse((string)S.Scripts[identifier]);
                         if (template.HasErrors) throw new InvalidOperationException(string.Join("; ", template.Messages));
-                        var globals = new ScriptObject { ["arguments"] = Script(arguments), ["user"] = S.Username(User(c)) };
-                        var context = new TemplateContext();
+                        var globals = Script(arguments) as ScriptObject ?? new ScriptObject();
+                        globals["user"] = S.Username(User(c));
+                        var context = new TemplateContext { StrictVariables = true };
                         context.PushGlobal(globals);
                         var text = template.Render(context).Trim();
                         JToken output;

@@ -24,10 +24,10 @@ namespace Dortenex.M.Sdk.WebClient.Factories
         /// <inheritdoc/>
         public override IEntity CreateEntity(EntityConstructionArgs args)
         {
-            // Every entity is created as a plain Entity, whatever its definition.
+            // Assets and mail templates are created typed, every other definition as a plain Entity.
             SdkGuard.NotNull(nameof(args), args);
 
-            return new Entity(_client, args);
+            return new TypedEntityCreator(_client).CreateTypedEntity(args);
         }
     }
 }
