@@ -57,8 +57,10 @@ namespace SdkClient.Tests
                 saved.GetRelation<IParentToManyChildrenRelation>("PCMProductToAsset").Children.Single()));
 
             saved.SetPropertyValue("Weight", 3.5m);
+            saved.GetRelation<IParentToManyChildrenRelation>("PCMProductToAsset").Children.Add(23);
             await _client.Entities.SaveAsync(saved);
-            Assert.Equal(3.5m, (await _client.Entities.GetAsync("product.E1")).GetPropertyValue<decimal?>("Weight"));
+            var updated = await _client.Entities.GetAsync("product.E1", EntityLoadConfiguration.Full);
+            Assert.Equal((3.5m, 2), (updated.GetPropertyValue<decimal?>("Weight"), updated.GetRelation<IParentToManyChildrenRelation>("PCMProductToAsset").Children.Count));
             await _client.Entities.DeleteAsync(id);
             Assert.Null(await _client.Entities.GetAsync(id));
         }
@@ -73,6 +75,10 @@ namespace SdkClient.Tests
             var definition = new EntityDefinition { Name = "Test.Brand" };
             definition.MemberGroups.Add(new MemberGroup { Name = "General", MemberDefinitions = { new StringPropertyDefinition { Name = "BrandName" } } });
             var id = await _client.EntityDefinitions.SaveAsync(definition);
+            var saved = await _client.EntityDefinitions.GetAsync(id);
+            saved.Labels[Dutch] = "Merk";
+            await _client.EntityDefinitions.SaveAsync(saved);
+            Assert.Equal("Merk", (await _client.EntityDefinitions.GetAsync("Test.Brand")).Labels[Dutch]);
             Assert.Equal(new Dictionary<string, long> { ["Test.Brand"] = id }, await _client.EntityDefinitions.GetIdsAsync(new[] { "Test.Brand" }));
             await _client.EntityDefinitions.DeleteAsync(id);
             Assert.Null(await _client.EntityDefinitions.GetAsync("Test.Brand"));
