@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
-using Condition = Dortenex.M.Base.Web.Api.Models.MemberCondition;
 
 namespace Dortenex.M.Base.Web.Api.Models
 {

@@ -1,15 +1,14 @@
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using Newtonsoft.Json;
-using Dortenex.M.Base.Web.Api.Models;
 
-namespace Dortenex.M.Sdk.Resources.Base
+namespace Dortenex.M.Base.Web.Api.Models
 {
     /// <summary>
     /// Condition of a policy rule: the entities it applies to, directly or through their children.
     /// </summary>
     [ExcludeFromCodeCoverage]
-    internal class Condition
+    public class Condition
     {
         [JsonProperty("direct_entities")]
         public List<Link> DirectEntities { get; set; } = new List<Link>();
