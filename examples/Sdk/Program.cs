@@ -1,7 +1,8 @@
 // The SDK's short example: creates the client from settings (Endpoint, ClientId, ClientSecret,
-// UserName, Password, Definition, given as --Name=value), then makes an entity of the definition,
-// saves it, reads it back by id and by identifier, queries it with a LINQ Query, deletes it, and
-// prints each result.
+// UserName, Password, and Definition and Property with their defaults M.Asset and Title, given as
+// --Name=value), then makes an entity of the definition with a value of the string property, saves
+// it, reads it back by id and by identifier, queries it with a LINQ Query, deletes it, and prints
+// each result.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -24,21 +25,22 @@ public static class Program
             ClientId = Setting("ClientId"), ClientSecret = Setting("ClientSecret"), UserName = Setting("UserName"), Password = Setting("Password")
         });
         var definition = settings.GetValueOrDefault("Definition", "M.Asset");
+        var property = settings.GetValueOrDefault("Property", "Title");
 
         var entity = await client.EntityFactory.CreateAsync(definition);
         var identifier = $"example.{Guid.NewGuid():N}";
         entity.Identifier = identifier;
-        entity.SetPropertyValue("Title", "Example");
+        entity.SetPropertyValue(property, "Example");
         var id = await client.Entities.SaveAsync(entity);
         Console.WriteLine($"Saved {definition} entity {id} ({identifier})");
 
         var byId = await client.Entities.GetAsync(id, EntityLoadConfiguration.Full);
-        Console.WriteLine($"By id: {byId.Id} {byId.Identifier} Title={byId.GetPropertyValue<string>("Title")}");
+        Console.WriteLine($"By id: {byId.Id} {byId.Identifier} {property}={byId.GetPropertyValue<string>(property)}");
         var byIdentifier = await client.Entities.GetAsync(identifier);
         Console.WriteLine($"By identifier: {byIdentifier.Id} created on {byIdentifier.CreatedOn:u}");
 
         var query = Query.CreateQuery(entities => from e in entities
-                                                  where e.DefinitionName == definition && e.Property("Title") == "Example"
+                                                  where e.DefinitionName == definition && e.Property(property) == "Example"
                                                   orderby e.CreatedOn descending
                                                   select e);
         var result = await client.Querying.QueryAsync(query);

@@ -261,7 +261,7 @@ namespace ContentHub
                     var skip = query.Skip ?? 0;
                     var take = query.Take ?? found.Count;
                     string scrollId = null;
-                    if (query.ScrollTime != null) S.Scrolls[scrollId = Guid.NewGuid().ToString("N")] = (found.Select(e => e.Id).ToList(), skip + take, take);
+                    if (query.ScrollTime != null) S.Scrolls[scrollId = Guid.NewGuid().ToString("N")] = (found.Select(e => e.Id).ToList(), skip + take, take, DateTime.UtcNow + query.ScrollTime.Value);
                     return Send(Page(c, found.Skip(skip).Take(take).ToList(), found.Count, load, scrollId));
                 }
             });
@@ -270,9 +270,9 @@ namespace ContentHub
                 var request = (await Body(c)).ToObject<ScrollRequest>(Json);
                 lock (S)
                 {
-                    if (request.ScrollId == null || !S.Scrolls.TryGetValue(request.ScrollId, out var scroll))
-                        return NotFound($"Scroll '{request.ScrollId}' does not exist.");
-                    S.Scrolls[request.ScrollId] = (scroll.Ids, scroll.Position + scroll.Take, scroll.Take);
+                    if (request.ScrollId == null || !S.Scrolls.TryGetValue(request.ScrollId, out var scroll) || scroll.Expires < DateTime.UtcNow)
+                        return NotFound($"Scroll '{request.ScrollId}' does not exist or has expired.");
+                    S.Scrolls[request.ScrollId] = (scroll.Ids, scroll.Position + scroll.Take, scroll.Take, DateTime.UtcNow + request.ScrollTime);
                     var items = scroll.Ids.Skip(scroll.Position).Take(scroll.Take).Where(S.Entities.ContainsKey).Select(id => S.Entities[id]).ToList();
                     return Send(Page(c, items, scroll.Ids.Count, request.LoadConfiguration, request.ScrollId));
                 }

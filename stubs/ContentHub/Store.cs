@@ -41,7 +41,7 @@ namespace ContentHub
         public readonly List<JObject> Notifications = new();
         public readonly Dictionary<long, JObject> Jobs = new(), Orders = new();
         public readonly Dictionary<string, JObject> Uploads = new();
-        public readonly Dictionary<string, (List<long> Ids, int Position, int Take)> Scrolls = new();
+        public readonly Dictionary<string, (List<long> Ids, int Position, int Take, DateTime Expires)> Scrolls = new();
         public readonly Dictionary<string, (long User, DateTime Expires)> AccessTokens = new();
         public readonly Dictionary<string, long> RefreshTokens = new();
         private long _nextId;
