@@ -21,14 +21,21 @@ using Example = ProductSync.Program;
 
 namespace ProductSync.Tests
 {
-    /// <summary>The Dataverse stand-in on 127.0.0.2 (ports 443 and 80), whose certificate the process trusts.</summary>
-    public sealed class DataverseStandIn : IDisposable
+    /// <summary>
+    /// The Dataverse stand-in on 127.0.0.2 (ports 443 and 80), whose certificate the process trusts,
+    /// and the content hub stand-in's data with the definitions the sync writes to.
+    /// </summary>
+    public sealed class StandIns : IDisposable
     {
         private readonly WebApplication app;
         private readonly string certFile = Path.Combine(Path.GetTempPath(), "product-sync-tests-" + Guid.NewGuid().ToString("N") + ".pem");
+        public readonly string HubData = Path.Combine(Path.GetTempPath(), "product-sync-tests-" + Guid.NewGuid().ToString("N") + ".json");
 
-        public DataverseStandIn()
+        public StandIns()
         {
+            var data = JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data.json")));
+            ((JArray)data["rest"]["definitions"]).Merge(JArray.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "hub-definitions.json"))));
+            File.WriteAllText(HubData, data.ToString());
             // The TLS layer reads SSL_CERT_FILE from the process environment when it first loads the
             // trust store, which the stand-in's HTTPS start does.
             setenv("SSL_CERT_FILE", certFile, 1);
@@ -36,24 +43,28 @@ namespace ProductSync.Tests
             app.StartAsync().GetAwaiter().GetResult();
         }
 
-        [DllImport("libc")]
+        [DllImport("libc.so.6")]
         private static extern int setenv(string name, string value, int overwrite);
 
         public void Dispose()
         {
             app.StopAsync().GetAwaiter().GetResult();
             File.Delete(certFile);
+            File.Delete(HubData);
         }
     }
 
-    public class ProductSyncTests : IClassFixture<DataverseStandIn>, IAsyncLifetime
+    public class ProductSyncTests : IClassFixture<StandIns>, IAsyncLifetime
     {
+        private readonly StandIns standIns;
         private WebApplication hub;
         private string hubUrl;
 
+        public ProductSyncTests(StandIns standIns) => this.standIns = standIns;
+
         public async Task InitializeAsync()
         {
-            hub = ContentHub.Program.Create(new[] { "--urls", "http://127.0.0.1:0", "--Logging:LogLevel:Default=Warning" });
+            hub = ContentHub.Program.Create(new[] { "--urls", "http://127.0.0.1:0", "--Logging:LogLevel:Default=Warning", "--DataFile=" + standIns.HubData });
             await hub.StartAsync();
             hubUrl = hub.Urls.First();
         }
