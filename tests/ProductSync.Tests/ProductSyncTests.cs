@@ -114,10 +114,10 @@ namespace ProductSync.Tests
             using var services = Services();
             await FullSync(services);
             var first = await Held(services);
-            var hub = services.GetRequiredService<IContentHubRepository>();
-            var chair = await hub.GetEntityByIdentifierAsync("P100");
+            var repository = services.GetRequiredService<IContentHubRepository>();
+            var chair = await repository.GetEntityByIdentifierAsync("P100");
             chair.SetPropertyValue("ProductLabel", "changed in the hub");
-            await hub.SaveEntityAsync(chair);
+            await repository.SaveEntityAsync(chair);
 
             var second = await FullSync(services);
 
