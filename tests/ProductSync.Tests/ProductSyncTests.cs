@@ -129,6 +129,23 @@ namespace ProductSync.Tests
         }
 
         [Fact]
+        public async Task ChangedColorReplacesTheProductsOneColorAndASecondCategoryIsAdded()
+        {
+            using var services = Services();
+            await FullSync(services);
+            var synchronizer = services.GetRequiredService<IEntitySynchronizer>();
+
+            await synchronizer.SyncEntityAsync(await Map(services, "product", "Update", new { grv_productnumber = "P200", grv_name = "Table", grv_colorcode = "RED", grv_stylecode = "MOD" }));
+            await synchronizer.SyncEntityAsync(await Map(services, "category", "Update", new { grv_categorycode = "TBL", grv_name = "Tables" }));
+            await synchronizer.SyncEntityAsync(await Map(services, "producttocategoryrelation", "Update", new { grv_productnumber = "P100", grv_categorycode = "TBL" }));
+
+            var held = await Held(services);
+            Assert.Equal(new[] { held["GRV.Color/RED"]["id"] }, held["GRV.Product/P200"]["relations"]["ColorToProduct:Child"]);
+            Assert.Equal(new[] { (long)held["GRV.Category/SEAT"]["id"], (long)held["GRV.Category/TBL"]["id"] },
+                held["GRV.Product/P100"]["relations"]["CategoryToProduct:Child"].Values<long>().OrderBy(id => id));
+        }
+
+        [Fact]
         public async Task DeletesARelationATranslationAndAnEntity()
         {
             using var services = Services();

@@ -66,8 +66,8 @@ namespace Dortenex.M.Sdk.WebClient.Mappers
 
                 switch (role)
                 {
-                    // ManyToMany on the parent side maps to the many-children shape, while on the
-                    // child side it maps to the single-parent shape below.
+                    // ManyToMany maps to the many-children shape on the parent side and to the
+                    // many-parents shape on the child side.
                     case RelationRole.Parent:
                         // If the cardinality is 'parent-to-many', use the corresponding implementation.
                         if (cardinality == RelationCardinality.OneToMany || cardinality == RelationCardinality.ManyToMany)
@@ -101,7 +101,7 @@ namespace Dortenex.M.Sdk.WebClient.Mappers
                         break;
                     case RelationRole.Child:
                         // If the cardinality is 'child-to-many', use the corresponding implementation.
-                        if (cardinality == RelationCardinality.OneToMany)
+                        if (cardinality == RelationCardinality.ManyToMany)
                         {
                             var subRelation = new ChildToManyParentsRelation(name);
 
@@ -114,7 +114,7 @@ namespace Dortenex.M.Sdk.WebClient.Mappers
                             relation = subRelation;
                         }
                         // If the cardinality is 'child-to-one', use the corresponding implementation.
-                        else if (cardinality == RelationCardinality.OneToOne || cardinality == RelationCardinality.ManyToMany)
+                        else if (cardinality == RelationCardinality.OneToOne || cardinality == RelationCardinality.OneToMany)
                         {
                             var subRelation = new ChildToOneParentRelation(name);
 
