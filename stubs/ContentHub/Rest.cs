@@ -120,7 +120,7 @@ namespace ContentHub
             foreach (var m in Store.LoadedRelations(definition, load.RelationLoadOption))
             {
                 var role = (string)m["role"];
-                var many = role == "Parent" ? (string)m["cardinality"] != "OneToOne" : (string)m["cardinality"] == "OneToMany";
+                var many = role == "Parent" ? (string)m["cardinality"] != "OneToOne" : (string)m["cardinality"] == "ManyToMany";
                 var links = S.Related(e.Id, (string)m["name"], role).Select(id => Link(c, EntityPath(id))).ToList();
                 relations[(string)m["name"]] = new JObject
                 {
@@ -188,8 +188,11 @@ namespace ContentHub
 
             foreach (var (name, links) in related)
             {
-                var parent = (string)Store.Member(definition, name)["role"] == "Parent";
+                var m = Store.Member(definition, name);
+                var parent = (string)m["role"] == "Parent";
                 S.Edges.RemoveAll(x => x.Name == name && (parent ? x.Parent : x.Child) == e.Id);
+                // A child of a OneToOne or OneToMany relation has one parent: linking it from a parent moves it.
+                if (parent && (string)m["cardinality"] != "ManyToMany") S.Edges.RemoveAll(x => x.Name == name && links.Any(l => IdOf(l) == x.Child));
                 S.Edges.AddRange(links.Select(l => parent ? (name, e.Id, IdOf(l)) : (name, IdOf(l), e.Id)));
             }
 
@@ -464,7 +467,10 @@ namespace ContentHub
                 {
                     if (!IsPrincipal(id)) return NotFound($"User or user group {id} does not exist.");
                     foreach (var rule in body["rules"].Children<JObject>())
+                    {
                         rule["definitions"] = new JArray((rule["definitions"] ?? new JArray()).Select(NameOf));
+                        if (string.IsNullOrEmpty((string)rule["identifier"])) rule["identifier"] = Guid.NewGuid().ToString();
+                    }
                     var policy = new JObject
                     {
                         ["rules"] = body["rules"], ["member_security"] = body["member_security"], ["membergroup_security"] = body["membergroup_security"],
@@ -632,7 +638,7 @@ namespace ContentHub
                     var names = body["to_export"].Values<string>().ToList();
                     if (names.FirstOrDefault(n => S.Definition(n) == null) is string unknown) return Invalid("to_export", $"'{unknown}' is not an export option.");
                     var since = (DateTime?)body["since"];
-                    var definitions = names.Select(S.Definition).Where(d => ((bool?)body["include_system_owned"] ?? true || (bool?)d["is_system_owned"] != true)
+                    var definitions = names.Select(S.Definition).Where(d => (((bool?)body["include_system_owned"] ?? true) || (bool?)d["is_system_owned"] != true)
                         && (since == null || ((DateTime?)d["modified_on"] ?? DateTime.MinValue) >= since));
                     var id = S.NextId();
                     S.Orders[id] = new JObject { ["id"] = id, ["definitions"] = new JArray(definitions.Select(d => d.DeepClone())), ["created_on"] = DateTime.UtcNow };

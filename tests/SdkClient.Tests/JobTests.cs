@@ -63,6 +63,11 @@ namespace SdkClient.Tests
             Assert.Equal((3.5m, 2), (updated.GetPropertyValue<decimal?>("Weight"), updated.GetRelation<IParentToManyChildrenRelation>("PCMProductToAsset").Children.Count));
             await _client.Entities.DeleteAsync(id);
             Assert.Null(await _client.Entities.GetAsync(id));
+
+            // Child relations read back take the shape a new entity of the definition has: many parents, one parent.
+            foreach (var (childId, definition, relation) in new[] { (12L, "User", "UserGroupToUser"), (23L, "M.Asset", "PCMProductToAsset") })
+                Assert.Equal((await _client.EntityFactory.CreateAsync(definition)).GetRelation(relation).GetType(),
+                    (await _client.Entities.GetAsync(childId, EntityLoadConfiguration.Full)).GetRelation(relation).GetType());
         }
 
         [Fact]
@@ -147,6 +152,8 @@ namespace SdkClient.Tests
             rule.Permissions.Add("Read");
             policy.Rules.Add(rule);
             await _client.Policies.UpdateAsync(policy);
+            var added = (await _client.Policies.GetUserGroupPolicyAsync(11)).Rules.Last();
+            Assert.Equal("M.Setting:Read", string.Join(",", added.DefinitionNames) + ":" + string.Join(",", added.Permissions));
 
             Assert.Equal(new[] { "Read" }, await _hub.Client("Editor", "Edit!23").Permissions.GetPermissionsAsync(15));
             Assert.Equal(new[] { "Read", "Update", "Create", "Delete" }, await _client.Permissions.GetPermissionsAsync(23));
@@ -185,6 +192,9 @@ namespace SdkClient.Tests
         {
             Assert.Equal("Product", (await _client.Package.GetExportOptionsAsync(Dutch))["M.PCM.Product"]);
             Assert.True(await _client.Package.ExportAsync(new[] { "M.Asset" }) > 26);
+            var order = await _client.Package.ExportAsync(new[] { "M.Setting", "M.PCM.Product" }, includeSystemOwned: false);
+            var exported = JObject.Parse(await (await _client.Raw.GetAsync($"/api/downloadorders/{order}")).Content.ReadAsStringAsync())["definitions"];
+            Assert.Equal(new[] { "M.PCM.Product" }, exported.Select(d => (string)d["name"]));
         }
 
         [Fact]
