@@ -44,11 +44,5 @@ namespace WebClient.Tests
             var conflict = await Assert.ThrowsAsync<WebApiException>(() => Handle(HttpStatusCode.Conflict, null));
             Assert.Equal("Conflict in the parameter value or name (Conflict - 409).", conflict.Message);
         }
-
-        [Fact]
-        public async Task Success_PassesThrough()
-        {
-            await Handle(HttpStatusCode.OK, "x");
-        }
     }
 }

@@ -9,19 +9,8 @@ namespace Dortenex.M.Base.Web.Api.Models.Resharper
 	public sealed class UsedImplicitlyAttribute : Attribute
 	{
 		public UsedImplicitlyAttribute()
-			: this(ImplicitUseKindFlags.Default, ImplicitUseTargetFlags.Default)
 		{
 		}
-
-		public UsedImplicitlyAttribute(ImplicitUseKindFlags useKindFlags, ImplicitUseTargetFlags targetFlags)
-		{
-			UseKindFlags = useKindFlags;
-			TargetFlags = targetFlags;
-		}
-
-		public ImplicitUseKindFlags UseKindFlags { get; private set; }
-
-		public ImplicitUseTargetFlags TargetFlags { get; private set; }
 	}
 
 	/// <summary>
@@ -31,19 +20,8 @@ namespace Dortenex.M.Base.Web.Api.Models.Resharper
 	public sealed class MeansImplicitUseAttribute : Attribute
 	{
 		public MeansImplicitUseAttribute()
-			: this(ImplicitUseKindFlags.Default, ImplicitUseTargetFlags.Default)
 		{
 		}
-
-		public MeansImplicitUseAttribute(ImplicitUseKindFlags useKindFlags, ImplicitUseTargetFlags targetFlags)
-		{
-			UseKindFlags = useKindFlags;
-			TargetFlags = targetFlags;
-		}
-
-		public ImplicitUseKindFlags UseKindFlags { get; private set; }
-
-		public ImplicitUseTargetFlags TargetFlags { get; private set; }
 	}
 
 	/// <summary>
@@ -55,12 +33,5 @@ namespace Dortenex.M.Base.Web.Api.Models.Resharper
 		public PathReferenceAttribute()
 		{
 		}
-
-		public PathReferenceAttribute([PathReference] string basePath)
-		{
-			BasePath = basePath;
-		}
-
-		public string BasePath { get; private set; }
 	}
 }

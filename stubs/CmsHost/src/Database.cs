@@ -14,15 +14,12 @@ namespace Sitecore.Data
         /// <summary>Creates the database with its root item and makes it the one GetDatabase returns by this name.</summary>
         public Database(string name)
         {
-            Name = name;
-            Root = new Item(this, ID.NewID, "sitecore", null, null);
+            Root = new Item(this, ID.NewID, "sitecore", null);
             lock (Databases)
             {
                 Databases[name] = this;
             }
         }
-
-        public string Name { get; }
 
         public Item Root { get; }
 

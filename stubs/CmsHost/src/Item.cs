@@ -10,13 +10,12 @@ namespace Sitecore.Data.Items
     {
         private readonly List<Item> _children = new List<Item>();
 
-        internal Item(Database database, ID id, string name, Item parent, TemplateItem template)
+        internal Item(Database database, ID id, string name, Item parent)
         {
             Database = database;
             ID = id;
             Name = name;
             Parent = parent;
-            Template = template;
             Fields = new FieldCollection(this);
             Editing = new ItemEditing();
             lock (database.Items)
@@ -32,8 +31,6 @@ namespace Sitecore.Data.Items
         public string Name { get; }
 
         public Item Parent { get; }
-
-        public TemplateItem Template { get; }
 
         public FieldCollection Fields { get; }
 
@@ -63,7 +60,7 @@ namespace Sitecore.Data.Items
                 throw new ArgumentException($"'{name}' is not a valid item name.", nameof(name));
             }
 
-            var child = new Item(Database, newId, name, this, template);
+            var child = new Item(Database, newId, name, this);
             lock (_children)
             {
                 _children.Add(child);
@@ -97,9 +94,9 @@ namespace Sitecore.Data.Items
     /// <summary>The item a new item is created from.</summary>
     public class TemplateItem
     {
-        public TemplateItem(Item item) => InnerItem = item;
-
-        public Item InnerItem { get; }
+        public TemplateItem(Item item)
+        {
+        }
     }
 
     public static class ItemUtil

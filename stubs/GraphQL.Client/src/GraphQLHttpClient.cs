@@ -28,7 +28,7 @@ namespace GraphQL.Client.Http
         public Uri EndPoint { get; set; }
     }
 
-    public class GraphQLHttpClient : IGraphQLClient, IDisposable
+    public class GraphQLHttpClient : IGraphQLClient
     {
         private readonly GraphQLHttpClientOptions _options;
         private readonly IGraphQLJsonSerializer _serializer;
@@ -48,7 +48,5 @@ namespace GraphQL.Client.Http
             response.EnsureSuccessStatusCode();
             return _serializer.DeserializeResponse<T>(await response.Content.ReadAsStringAsync(cancellationToken).ConfigureAwait(false));
         }
-
-        public void Dispose() => HttpClient.Dispose();
     }
 }

@@ -46,9 +46,9 @@ namespace Dortenex.M.Framework.Essentials.LoadOptions
             this.LoadOption = loadOption;
         }
 
-        /// <inheritdoc />
         public RelationLoadOption(params string[] relationNames) : this((IEnumerable<string>)relationNames) { }
 
+        /// <inheritdoc />
         public RelationLoadOption(IEnumerable<string> relationNames)
         {
             Guard.NotNullOrWhiteSpaceEach(nameof(relationNames), relationNames);

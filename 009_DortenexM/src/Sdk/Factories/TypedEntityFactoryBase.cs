@@ -1,6 +1,5 @@
 using Dortenex.M.Sdk.Contracts.Base;
 using Dortenex.M.Sdk.Models.Base;
-using Dortenex.M.Sdk.Utilities;
 
 namespace Dortenex.M.Sdk.Factories
 {
@@ -11,7 +10,6 @@ namespace Dortenex.M.Sdk.Factories
     {
         protected TypedEntityFactoryBase(IMClient client)
         {
-            SdkGuard.NotNull(nameof(client), client);
         }
 
         public abstract IEntity CreateEntity(EntityConstructionArgs args);
