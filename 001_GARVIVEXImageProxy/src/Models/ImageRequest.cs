@@ -99,8 +99,15 @@ namespace GARVIVEX.ImageProxy.Models
 
             var downloadInfo = blobClient.Download();
             var downloadContent = new byte[downloadInfo.Value.ContentLength];
-            // A single Read call is assumed to fill the whole buffer of ContentLength bytes.
-            downloadInfo.Value.Content.Read(downloadContent, 0, (int)downloadInfo.Value.ContentLength);
+            // Reads until the whole buffer of ContentLength bytes is filled or the stream ends.
+            var totalRead = 0;
+            while (totalRead < downloadContent.Length)
+            {
+                var read = downloadInfo.Value.Content.Read(downloadContent, totalRead, downloadContent.Length - totalRead);
+                if (read <= 0)
+                    break;
+                totalRead += read;
+            }
             var configurationJson = JObject.Parse(Encoding.UTF8.GetString(downloadContent));
             _ProductRegex = RegexHelper.GetRegexPattern(configurationJson, "$.ProductUrl");
             CacheHelper<Regex>.Set("ProductRegex", _ProductRegex);
@@ -173,8 +180,13 @@ namespace GARVIVEX.ImageProxy.Models
                     string.Format(_AssetPublicLinkJsonTokenSelector, sequenceNumberAssetIdentifier), false);
                 if (assetPublicLink != null)
                 {
-                    // Only the first public link is used. An empty array throws here.
-                    var publicLink = (assetPublicLink.ToObject<PublicLink[]>() ?? Array.Empty<PublicLink>()).ElementAt(0);
+                    // Only the first public link is used. An empty array is reported as not found.
+                    var publicLink = (assetPublicLink.ToObject<PublicLink[]>() ?? Array.Empty<PublicLink>()).FirstOrDefault();
+                    if (publicLink == null)
+                    {
+                        this.RequestType = RequestType.NotFound;
+                        return result;
+                    }
                     // The base URI is static in PublicLink, so only the first ContentHubUrl value
                     // seen by this worker is kept.
                     publicLink.SetBaseUri(_configurationSettings.ContentHubUrl);
