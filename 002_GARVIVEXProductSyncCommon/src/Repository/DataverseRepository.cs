@@ -260,12 +260,12 @@ namespace GARVIVEX.ProductSync.Common.Repository
         }
 
         /// <summary>
-        /// Round-trip ISO 8601 format. "Z" is added only when missing, so Local or Unspecified
-        /// values keep their offset or get a bare "Z" without any conversion.
+        /// Round-trip ISO 8601 format in UTC. Local values are converted to UTC first; Unspecified
+        /// values are taken as UTC and get a bare "Z".
         /// </summary>
         private static string GetFormattedDate(DateTime datetime)
         {
-            var format = datetime.ToString("O");
+            var format = (datetime.Kind == DateTimeKind.Local ? datetime.ToUniversalTime() : datetime).ToString("O");
             if (!format.EndsWith("Z", StringComparison.InvariantCultureIgnoreCase)) format += "Z";
 
             return format;
