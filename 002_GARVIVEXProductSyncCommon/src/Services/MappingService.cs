@@ -81,7 +81,7 @@ namespace GARVIVEX.ProductSync.Common.Services
             var (_, targetIdentifierValue) = MapProperty(dataverseEntity.Properties, mappingConfig.Entity.SourceIdentifier,
                     sourceTemplate: mappingConfig.Entity.SourceIdentifierTemplate, isRequired: true, sourceDefault: mappingConfig.Entity.SourceIdentifierDefault);
 
-            return targetIdentifierValue is JValue jValue ? jValue.Value.ToString() : null;
+            return targetIdentifierValue is JValue jValue ? jValue.Value?.ToString() : null;
         }
 
         private static bool IsUpdateOperation(string operationType)
