@@ -59,9 +59,9 @@ namespace Dortenex.M.Base.Querying.Filters
         /// <inheritdoc />
         public override void Accept(IFilterVisitor visitor)
         {
-            // The returned Task is neither awaited nor returned, so Accept may come back before
-            // the visitor finishes, and any exception from the task is not observed here.
-            visitor.VisitAsync(this);
+            // The returned Task is waited on, so Accept comes back only after the visitor finishes,
+            // and any exception from the task is rethrown here.
+            visitor.VisitAsync(this).GetAwaiter().GetResult();
         }
     }
 }
