@@ -86,8 +86,8 @@ namespace Dortenex.M.Base.Querying.Filters
         /// <returns>The converted object.</returns>
         private static object JTokenToObject(FilterDataType dataType, JToken token)
         {
-            // Bool and None fall through to the default branch and throw, even though
-            // FilterDataType defines them.
+            // None falls through to the default branch and throws, even though
+            // FilterDataType defines it.
             switch (dataType)
             {
                 case FilterDataType.String:
@@ -110,6 +110,9 @@ namespace Dortenex.M.Base.Querying.Filters
 
                 case FilterDataType.DateTime:
                     return token.Value<DateTime>();
+
+                case FilterDataType.Bool:
+                    return token.Value<bool>();
 
                 default:
                     throw new NotSupportedException($"Property data-type '{dataType}' is not supported.");
