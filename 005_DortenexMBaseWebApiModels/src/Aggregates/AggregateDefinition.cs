@@ -20,13 +20,13 @@ namespace Dortenex.M.Base.Web.Api.Models.Aggregates
         /// <summary>
         /// An array of references to the member definitions that will be loaded.
         /// </summary>
-        [JsonProperty(PropertyName = "definitions", Required = Required.AllowNull, NullValueHandling = NullValueHandling.Ignore)]
+        [JsonProperty(PropertyName = "definitions", Required = Required.Default, NullValueHandling = NullValueHandling.Ignore)]
         public List<string>? Definitions { get; set; }
 
         /// <summary>
         /// An array containing the include definitions.
         /// </summary>
-        [JsonProperty(PropertyName = "includes", Required = Required.AllowNull, NullValueHandling = NullValueHandling.Ignore)]
+        [JsonProperty(PropertyName = "includes", Required = Required.Default, NullValueHandling = NullValueHandling.Ignore)]
         [CanBeNull]
         public List<IncludeDefinition> Includes { get; set; }
 
