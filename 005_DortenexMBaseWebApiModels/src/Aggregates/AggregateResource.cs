@@ -16,7 +16,7 @@ namespace Dortenex.M.Base.Web.Api.Models.Aggregates
         /// <summary>
         /// AllowNull makes "relations" mandatory in the JSON but lets its value be null.
         /// </summary>
-        [JsonProperty(PropertyName = "relations", Required = Required.AllowNull, NullValueHandling = NullValueHandling.Ignore)]
+        [JsonProperty(PropertyName = "relations", Required = Required.AllowNull, NullValueHandling = NullValueHandling.Include)]
         public IDictionary<string, RelationResource> Relations { get; set; } = default!;
     }
     /// <summary>
@@ -24,10 +24,10 @@ namespace Dortenex.M.Base.Web.Api.Models.Aggregates
     /// </summary>
     public class AggregateResource : Resource, IEntityDefinitionResourceContainer, IEntityResourceContainer
     {
-        [JsonProperty("definitions", Required = Required.AllowNull, NullValueHandling = NullValueHandling.Ignore)]
+        [JsonProperty("definitions", Required = Required.AllowNull, NullValueHandling = NullValueHandling.Include)]
         public List<EntityDefinitionResource> Definitions { get; set; }
 
-        [JsonProperty("datasources", Required = Required.AllowNull, NullValueHandling = NullValueHandling.Ignore)]
+        [JsonProperty("datasources", Required = Required.AllowNull, NullValueHandling = NullValueHandling.Include)]
         public List<DataSourceResource> DataSources { get; set; }
 
         /// <summary>
