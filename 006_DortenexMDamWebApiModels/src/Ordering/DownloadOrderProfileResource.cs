@@ -1,7 +1,6 @@
 namespace Dortenex.M.Dam.Web.Api.Models.Ordering
 {
     using System.Collections.Generic;
-    using Converters;
     using Newtonsoft.Json;
     using Newtonsoft.Json.Converters;
     using Dortenex.M.Dam.Web.Api.Models.Processing;
@@ -9,7 +8,6 @@ namespace Dortenex.M.Dam.Web.Api.Models.Ordering
     /// <summary>
     /// The download order profile resource.
     /// </summary>
-    [JsonConverter(typeof(ConversionParameterJsonConverter))]
     public class DownloadOrderProfileResource
     {
         /// <summary>
