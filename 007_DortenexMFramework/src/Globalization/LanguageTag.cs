@@ -28,7 +28,7 @@ namespace Dortenex.M.Framework.Globalization
                 // Equals and GetHashCode can compare it directly.
                 Guard.NotNullOrEmpty(nameof(Value), value);
                 // Normalize to lowercase to make the object safer across runtimes.
-                _value = value.ToLower();
+                _value = value.ToLowerInvariant();
             }
         }
 
