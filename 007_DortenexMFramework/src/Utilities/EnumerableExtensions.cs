@@ -46,11 +46,10 @@ namespace Dortenex.M.Framework.Utilities
 
             IEnumerable<(TFirst, TSecond)> ZipIterator()
             {
-                // The enumerators are never disposed, so a source that holds resources until
-                // disposal keeps them after the pairing ends.
-                var enumerator1 = first.GetEnumerator();
-                var enumerator2 = second.GetEnumerator();
-
+                // The enumerators are disposed when the pairing ends, so a source that holds
+                // resources until disposal releases them.
+                using (var enumerator1 = first.GetEnumerator())
+                using (var enumerator2 = second.GetEnumerator())
                 while (enumerator1.MoveNext() && enumerator2.MoveNext()) yield return (enumerator1.Current, enumerator2.Current);
             }
         }
