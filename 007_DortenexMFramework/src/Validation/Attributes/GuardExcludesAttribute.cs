@@ -51,9 +51,9 @@ namespace Dortenex.M.Framework.Validation.Attributes
         {
             if (string.IsNullOrEmpty(ErrorMessage))
             {
-                // Calls ToString on each value, so a null among the configured values throws here
-                // when no custom message is set.
-                var targets = string.Join(", ", values.Select(v => $"'{v.ToString()}'"));
+                // Calls ToString on each value; a null among the configured values is shown as
+                // empty quotes when no custom message is set.
+                var targets = string.Join(", ", values.Select(v => $"'{v?.ToString()}'"));
                 return $"Property '{propertyName}' cannot contain any of: {targets}.";
             }
 
