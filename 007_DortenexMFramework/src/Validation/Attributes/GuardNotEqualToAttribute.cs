@@ -36,8 +36,8 @@ namespace Dortenex.M.Framework.Validation.Attributes
         {
             if (string.IsNullOrEmpty(ErrorMessage))
             {
-                // A null among the configured values throws here when no custom message is set.
-                var targets = string.Join(", ", values.Select(v => $"'{v.ToString()}'"));
+                // A null among the configured values is shown as empty quotes.
+                var targets = string.Join(", ", values.Select(v => $"'{v?.ToString()}'"));
                 return $"Property '{propertyName}' cannot be equal to any of: {targets}.";
             }
 
