@@ -41,7 +41,7 @@ namespace Dortenex.M.Framework.Validation
                     var name = propInfo.Name;
                     // Inherited attributes are included, so guards declared on an overridden base
                     // property still apply.
-                    var gvas = propInfo.GetCustomAttributes(true);
+                    var gvas = Attribute.GetCustomAttributes(propInfo, true);
                     if (gvas.Any()) // the property matches some custom attribute thus we should examine it
                     {
                         var getterExamined = false;
