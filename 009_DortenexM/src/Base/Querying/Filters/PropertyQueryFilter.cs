@@ -68,7 +68,7 @@ namespace Dortenex.M.Base.Querying.Filters
         /// </summary>
         public override void Accept(IFilterVisitor visitor)
         {
-            visitor.VisitAsync(this);
+            visitor.VisitAsync(this).GetAwaiter().GetResult();
         }
     }
 }
