@@ -138,6 +138,8 @@ namespace Dortenex.M.Base.Querying.Filters
                     return token.Value<DateTimeOffset>();
                 case FilterDataType.DateTime:
                     return token.Value<DateTime>();
+                case FilterDataType.Bool:
+                    return token.Value<bool>();
                 default:
                     throw new NotSupportedException($"Property data-type '{dataType}' is not supported.");
             }
