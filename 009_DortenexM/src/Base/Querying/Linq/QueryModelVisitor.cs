@@ -111,16 +111,16 @@ namespace Dortenex.M.Base.Querying.Linq
 
                     if (orderingCallExpression.Method.Equals(TypeCache.CulturePropertyMethod))
                     {
-                        // The culture overload needs both the property name in Arguments[1] and
-                        // the culture in Arguments[2] as non-empty constants.
+                        // The culture overload needs the property name in Arguments[1] as a
+                        // non-empty constant and the culture in Arguments[2] as a non-null one.
                         ExpressionArgumentGuard.GuardArgNotNullOrEmpty(orderingCallExpression, 1);
-                        ExpressionArgumentGuard.GuardArgNotNullOrEmpty(orderingCallExpression, 2);
+                        ExpressionArgumentGuard.GuardArgNotNull(orderingCallExpression, 2);
 
                         sortings.Add(new Sorting
                         {
                             FieldType = SortFieldType.Property,
                             Field = (string)((ConstantExpression)orderingCallExpression.Arguments[1]).Value,
-                            Culture = (string)((ConstantExpression)orderingCallExpression.Arguments[2]).Value,
+                            Culture = ((System.Globalization.CultureInfo)((ConstantExpression)orderingCallExpression.Arguments[2]).Value).Name,
                             Order = GetOrder(ordering.OrderingDirection)
                         });
                         continue;
