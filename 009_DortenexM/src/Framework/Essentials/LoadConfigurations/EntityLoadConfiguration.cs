@@ -14,22 +14,22 @@ namespace Dortenex.M.Framework.Essentials.LoadConfigurations
         /// never changes the presets.
         /// </summary>
         public static IEntityLoadConfiguration Minimal => new EntityLoadConfiguration(
-                                                                CultureLoadOption.None, 
-                                                                PropertyLoadOption.None, 
-                                                                RelationLoadOption.None);
+                                                                LoadOptions.CultureLoadOption.None, 
+                                                                LoadOptions.PropertyLoadOption.None, 
+                                                                LoadOptions.RelationLoadOption.None);
         public static IEntityLoadConfiguration Default => new EntityLoadConfiguration(
-                                                                CultureLoadOption.Default, 
-                                                                PropertyLoadOption.All, 
-                                                                RelationLoadOption.None);
+                                                                LoadOptions.CultureLoadOption.Default, 
+                                                                LoadOptions.PropertyLoadOption.All, 
+                                                                LoadOptions.RelationLoadOption.None);
         public static IEntityLoadConfiguration DefaultCultureFull => new EntityLoadConfiguration(
-                                                                CultureLoadOption.Default, 
-                                                                PropertyLoadOption.All, 
-                                                                RelationLoadOption.All);
+                                                                LoadOptions.CultureLoadOption.Default, 
+                                                                LoadOptions.PropertyLoadOption.All, 
+                                                                LoadOptions.RelationLoadOption.All);
 
         public static IEntityLoadConfiguration Full => new EntityLoadConfiguration(
-                                                                CultureLoadOption.All, 
-                                                                PropertyLoadOption.All, 
-                                                                RelationLoadOption.All);
+                                                                LoadOptions.CultureLoadOption.All, 
+                                                                LoadOptions.PropertyLoadOption.All, 
+                                                                LoadOptions.RelationLoadOption.All);
 
         /// <summary>
         /// Gets or sets the culture load option.
