@@ -81,7 +81,7 @@ namespace Dortenex.M.Sdk.Models.TypedEntities
             var templatesList = new List<TemplateVariable>(jArray.Count);
             foreach (var data in jArray)
             {
-                if (data == null)
+                if (data == null || data.Type == JTokenType.Null)
                     templatesList.Add(null);
                 else
                 {
