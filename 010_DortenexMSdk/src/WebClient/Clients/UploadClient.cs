@@ -91,13 +91,14 @@ namespace Dortenex.M.Sdk.WebClient.Clients
                 var semaphore = new SemaphoreSlim(WebDefaults.UploadPolicy.ParallelChunkUploads);
 
                 int bytesRead;
-                while ((bytesRead = await stream.ReadAsync(buffer, 0, buffer.Length, cancellationToken)) > 0)
+                while ((bytesRead = await ReadChunkAsync(stream, buffer, cancellationToken).ConfigureAwait(false)) > 0)
                 {
                     if (cancellationToken.IsCancellationRequested)
                     {
-                        // Cancelling stops reading, returns the create-URL response, and leaves
-                        // any chunks already started running.
-                        return createUrlMessage;
+                        // Cancelling stops reading, waits for any chunks already started, and
+                        // then throws.
+                        await Task.WhenAll(chunkTasks).ConfigureAwait(false);
+                        cancellationToken.ThrowIfCancellationRequested();
                     }
 
                     await semaphore.WaitAsync(cancellationToken).ConfigureAwait(false);
@@ -143,6 +144,17 @@ namespace Dortenex.M.Sdk.WebClient.Clients
 
             await finalizeUploadResponse.HandleErrors().ConfigureAwait(false);
             return finalizeUploadResponse;
+        }
+
+        private static async Task<int> ReadChunkAsync(Stream stream, byte[] buffer, CancellationToken cancellationToken)
+        {
+            int total = 0;
+            int read;
+            while (total < buffer.Length && (read = await stream.ReadAsync(buffer, total, buffer.Length - total, cancellationToken).ConfigureAwait(false)) > 0)
+            {
+                total += read;
+            }
+            return total;
         }
 
         /// <summary>
