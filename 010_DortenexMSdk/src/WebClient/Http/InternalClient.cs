@@ -194,6 +194,7 @@ namespace Dortenex.M.Sdk.WebClient.Http
                 }
             }
 
+            var sentRefreshToken = _refreshToken;
             var request = requestGenerator();
 
             if (request == null)
@@ -216,8 +217,9 @@ namespace Dortenex.M.Sdk.WebClient.Http
             if (ShouldAuthenticateWithOAuth && TokenNeedsRefreshing(response))
             {
                 // Throwing here lets the refresh policy obtain a new token and retry. The refresh
-                // token that was current is captured, so concurrent failures refresh only once.
-                throw new TokenExpiredException("The access token is expired and needs to be refreshed.", _refreshToken);
+                // token that was current when the request was sent is captured, so concurrent
+                // failures refresh only once.
+                throw new TokenExpiredException("The access token is expired and needs to be refreshed.", sentRefreshToken);
             }
 
             return response;
