@@ -148,10 +148,10 @@ namespace Dortenex.M.Sdk.WebClient
         {
             SdkGuard.NotNullOrWhiteSpace(nameof(username), username);
 
-            // The initializer runs after the constructor, so its Logger and Api replace the
-            // NullLogger and ApiClient that Initialize made. Clients built in Initialize, such as
+            // The initializer runs after the constructor, so its Logger replaces the
+            // NullLogger that Initialize made. Clients built in Initialize, such as
             // VersionChecker, keep the ApiClient created there.
-            IMClient client = new MClient(InternalClient) { Logger = Logger, Api = Api, ImpersonatedUsername = username };
+            IMClient client = new MClient(InternalClient) { Logger = Logger, ImpersonatedUsername = username };
 
             return Task.FromResult(client);
         }
