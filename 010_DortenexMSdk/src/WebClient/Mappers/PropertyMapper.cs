@@ -104,7 +104,9 @@ namespace Dortenex.M.Sdk.WebClient.Mappers
         /// </summary>
         private static IProperty MapMultiLingualProperty(HashSet<CultureInfo> loadedCultures, string name, Type type, JToken propertyValue)
         {
-            var multiLingualObject = JObject.FromObject(propertyValue);
+            var multiLingualObject = propertyValue == null || propertyValue.Type == JTokenType.Null
+                ? new JObject()
+                : JObject.FromObject(propertyValue);
 
             var propertyValues = new Dictionary<CultureInfo, object>();
 
