@@ -12,9 +12,7 @@ namespace Dortenex.M.Sdk.WebClient.Mappers
             // casing.
             SdkGuard.NotNullOrWhiteSpace(nameof(type), type);
 
-            // ToLower is culture-sensitive, so lowercasing under some cultures can turn "builtin"
-            // into a different string that no longer matches.
-            switch (type.ToLower())
+            switch (type.ToLowerInvariant())
             {
                 case "builtin":
                     return RuleType.BuiltIn;
