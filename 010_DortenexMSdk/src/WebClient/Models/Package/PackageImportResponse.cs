@@ -73,7 +73,7 @@ namespace Dortenex.M.Sdk.WebClient.Models.Package
 
             var loadConfiguration = new EntityLoadConfiguration(
                 CultureLoadOption.None,
-                new PropertyLoadOption("Job.Condition", "Job.StateDescription"),
+                new PropertyLoadOption("Job.State", "Job.Condition", "Job.StateDescription"),
                 new RelationLoadOption("JobToJobDescription"));
 
             PolicyResult<IEntity> result;
