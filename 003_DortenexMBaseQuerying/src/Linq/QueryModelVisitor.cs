@@ -108,16 +108,14 @@ namespace Dortenex.M.Base.Querying.Linq
                 if (propertyMethodCall != null && propertyMethodCall.Method.Equals(TypeCache.CulturePropertyMethod))
                 {
                     ExpressionArgumentGuard.GuardArgNotNullOrEmpty(propertyMethodCall, 1);
-                    // The culture argument is cast to string even though the cached overload takes
-                    // a CultureInfo. The constant's value must actually be a string, or the cast
-                    // throws InvalidCastException.
-                    ExpressionArgumentGuard.GuardArgNotNullOrEmpty(propertyMethodCall, 2);
+                    // The cached overload takes a CultureInfo, so the sorting gets its name.
+                    ExpressionArgumentGuard.GuardArgNotNull(propertyMethodCall, 2);
 
                     sortings.Add(new Sorting
                     {
                         FieldType = SortFieldType.Property,
                         Field = (string)((ConstantExpression)propertyMethodCall.Arguments[1]).Value,
-                        Culture = (string)((ConstantExpression)propertyMethodCall.Arguments[2]).Value,
+                        Culture = ((System.Globalization.CultureInfo)((ConstantExpression)propertyMethodCall.Arguments[2]).Value).Name,
                         Order = GetOrder(ordering.OrderingDirection)
                     });
 
