@@ -14,9 +14,7 @@ namespace Dortenex.M.Sdk.Mappers
         {
             if (string.IsNullOrWhiteSpace(type))
                 return null;
-            // ToLower uses the current culture, so locales with special casing rules can change
-            // which names match.
-            switch (type.ToLower())
+            switch (type.ToLowerInvariant())
             {
                 case "string":
                     return TemplateVariableType.String;
