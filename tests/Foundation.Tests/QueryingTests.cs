@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using Dortenex.M.Base.Querying;
 using Dortenex.M.Base.Querying.Filters;
@@ -42,6 +43,9 @@ namespace Foundation.Tests
             Assert.Equal(new long[] { 7, 8 }, relation.ParentIds);
             Assert.Equal(new long[] { 1, 2 }, Assert.IsType<IdQueryFilter>(or.Children.Last()).Values);
             Assert.False(query.LoadConfiguration.LoadEntities);
+
+            var sorted = Query.CreateQuery(entities => from e in entities orderby e.Property("Title", CultureInfo.GetCultureInfo("nl-BE")) select e);
+            Assert.Equal("nl-BE", sorted.Sorting.Single().Culture);
         }
 
         [Fact]
