@@ -109,6 +109,8 @@ namespace ImageProxy.Tests
         public async Task Unknown_product_is_404()
         {
             Assert.Equal(HttpStatusCode.NotFound, (await GetAsync("Products/P999_001.png")).Status);
+            // P300's one gallery asset has a public link, but none for the product gallery.
+            Assert.Equal(HttpStatusCode.NotFound, (await GetAsync("Products/P300_001.png")).Status);
         }
 
         [Fact]
