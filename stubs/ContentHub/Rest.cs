@@ -1,4 +1,4 @@
-// Stands in for the content hub server's REST API as the web client (010) calls it: the OAuth token
+// Stands in for the content hub server's REST API as the web client (Dortenex.M.Sdk.WebClient) calls it: the OAuth token
 // endpoint (password and refresh-token grants, access tokens living OAuth:TokenSeconds, default 3600),
 // GET /api with the server version (ContentHub:Version, default 4.2.0.0) and the route templates the
 // client resolves by name, and under them entity definitions, entities (create, update, delete, query,

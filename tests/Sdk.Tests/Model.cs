@@ -1,4 +1,4 @@
-// The SDK's abstract model bases filled in for the tests (the web client, 010, has its own):
+// The SDK's abstract model bases filled in for the tests (the web client, Dortenex.M.Sdk.WebClient, has its own):
 // an entity, its creator and factory, a parent-to-many-children relation, and fakes of the
 // client interfaces that answer through a handler.
 using System;

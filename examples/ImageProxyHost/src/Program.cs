@@ -1,4 +1,4 @@
-// Does the Functions host's part for 001_GARVIVEXImageProxy: builds the app's host as its Program
+// Does the Functions host's part for GARVIVEX.ImageProxy: builds the app's host as its Program
 // does (without running it), listens on http://127.0.0.1:{Port} (setting Port, default 7071) and
 // polls the mappings container every MappingsPollSeconds (default 5). Settings come from
 // environment variables and the command line, e.g. --GraphQLClient:BaseUrl=http://127.0.0.1:5080.

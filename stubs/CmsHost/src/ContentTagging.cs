@@ -90,7 +90,7 @@ namespace Sitecore.ContentTagging.Core
             return parent == null ? null : ToTag(parent);
         }
 
-        // 004 creates and reads tags through its own provider; these two are not called on this one.
+        // The taxonomy provider creates and reads tags through its own provider; these two are not called on this one.
         public IEnumerable<Tag> CreateTags(IEnumerable<TagData> tagData) => throw new NotSupportedException();
 
         public Tag GetTag(string tagId) => throw new NotSupportedException();

@@ -1,6 +1,6 @@
 // Stands in for the Tavis.UriTemplates package (not served here): only the members that
-// 010's TemplateExtensions calls. Expansion is done by the served Std.UriTemplate package;
-// GetParameters matches a URI against the template's expressions.
+// the web client's TemplateExtensions calls. Expansion is done by the served Std.UriTemplate
+// package; GetParameters matches a URI against the template's expressions.
 using System;
 using System.Collections.Generic;
 using System.Linq;
