@@ -170,8 +170,7 @@ namespace GARVIVEX.ProductSync.Common.Services
             // every other value is returned as is.
             if (mapping is not null && (value as JValue)?.Value is string strValue)
             {
-                var oriValue = ((JValue)value).Value as string ?? string.Empty;
-                return mapping.TryGetValue(oriValue, out var newValue) ? newValue : oriValue;
+                return mapping.TryGetValue(strValue, out var newValue) ? newValue : strValue;
             }
             return value;
         }

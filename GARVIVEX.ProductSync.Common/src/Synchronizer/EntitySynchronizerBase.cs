@@ -222,7 +222,7 @@ namespace GARVIVEX.ProductSync.Common.Synchronizer
             // Each array element must be an object whose first property name is a culture name and
             // whose first value is the text, as in [{"en-US":"Red"},{"de-DE":"Rot"}]. Duplicate
             // culture names throw here, which is caught and logged by the caller.
-            var properties = ((JArray) JArray.Parse(mappedProperty.Value.ToString())).ToDictionary(
+            var properties = JArray.Parse(mappedProperty.Value.ToString()).ToDictionary(
                 k => ((JObject) k).Properties().First().Name,
                 v => (v.Values().First()).Value<string>());
 

@@ -104,7 +104,7 @@ namespace Dortenex.M.Sdk.WebClient.Clients
 
             // When an impersonated username is set, every request built here carries it in the
             // X-Impersonate header.
-            var impersonate = ((IWebMClient)_client).ImpersonatedUsername;
+            var impersonate = _client.ImpersonatedUsername;
             if (!string.IsNullOrEmpty(impersonate))
             {
                 message.Headers.Add("X-Impersonate", impersonate);

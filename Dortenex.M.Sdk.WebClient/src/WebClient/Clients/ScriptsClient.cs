@@ -30,11 +30,11 @@ namespace Dortenex.M.Sdk.WebClient.Clients
         {
             SdkGuard.NotNullOrWhiteSpace(nameof(identifier), identifier);
 
-            Link link = await ((IWebMClient)_client).LinkHelper.ExecuteScriptToLinkAsync(identifier).ConfigureAwait(false);
+            Link link = await _client.LinkHelper.ExecuteScriptToLinkAsync(identifier).ConfigureAwait(false);
 
             // Null arguments send a POST with no body.
             JsonContent content = arguments != null ? new JsonContent(arguments) : null;
-            HttpResponseMessage response = await ((IWebMClient)_client).Raw.PostAsync(link.Uri, content).ConfigureAwait(false);
+            HttpResponseMessage response = await _client.Raw.PostAsync(link.Uri, content).ConfigureAwait(false);
 
             await HandleErrors(response).ConfigureAwait(false);
 

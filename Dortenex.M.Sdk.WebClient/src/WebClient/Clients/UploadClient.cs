@@ -59,9 +59,9 @@ namespace Dortenex.M.Sdk.WebClient.Clients
             SdkGuard.NotNull(nameof(uploadRequest), uploadRequest);
             SdkGuard.NotNull(nameof(stream), stream);
 
-            Link webApiLink = await ((IWebMClient)_client).LinkHelper.CreateUploadToLinkAsync().ConfigureAwait(false);
+            Link webApiLink = await _client.LinkHelper.CreateUploadToLinkAsync().ConfigureAwait(false);
 
-            HttpResponseMessage createUrlMessage = await ((IWebMClient)_client).Raw.PostAsync(webApiLink.Uri, new JsonContent(uploadRequest)).ConfigureAwait(false);
+            HttpResponseMessage createUrlMessage = await _client.Raw.PostAsync(webApiLink.Uri, new JsonContent(uploadRequest)).ConfigureAwait(false);
 
             await createUrlMessage.HandleErrors().ConfigureAwait(false);
 
@@ -136,9 +136,9 @@ namespace Dortenex.M.Sdk.WebClient.Clients
             }
 
             // Finalize the upload
-            var finalizeUploadLink = await ((IWebMClient)_client).LinkHelper.FinalizeUploadToLinkAsync().ConfigureAwait(false);
+            var finalizeUploadLink = await _client.LinkHelper.FinalizeUploadToLinkAsync().ConfigureAwait(false);
             // The body of the create-URL response is sent back to finalize the upload.
-            var finalizeUploadResponse = await ((IWebMClient)_client).Raw.PostAsync(
+            var finalizeUploadResponse = await _client.Raw.PostAsync(
                 finalizeUploadLink.Uri, 
                 new JsonContent(createUrlResponse)).ConfigureAwait(false);
 

@@ -25,9 +25,9 @@ namespace Dortenex.M.Sdk.WebClient.Clients
             // Both methods check the id before resolving any link.
             SdkGuard.ValidId(nameof(id), id);
 
-            var link = await ((IWebMClient)_client).LinkHelper.ResetPasswordToLinkAsync(id).ConfigureAwait(false);
+            var link = await _client.LinkHelper.ResetPasswordToLinkAsync(id).ConfigureAwait(false);
             // Sends a POST with no body; errors surface through HandleErrors.
-            await (await ((IWebMClient)_client).Raw.PostAsync(link.Uri, null).ConfigureAwait(false)).HandleErrors().ConfigureAwait(false);
+            await (await _client.Raw.PostAsync(link.Uri, null).ConfigureAwait(false)).HandleErrors().ConfigureAwait(false);
         }
 
         public override async Task SetPasswordAsync(long id, string password)
@@ -35,9 +35,9 @@ namespace Dortenex.M.Sdk.WebClient.Clients
             SdkGuard.ValidId(nameof(id), id);
             SdkGuard.NotNullOrWhiteSpace(nameof(password), password);
 
-            var link = await ((IWebMClient)_client).LinkHelper.SetUserPasswordToLinkAsync(id).ConfigureAwait(false);
+            var link = await _client.LinkHelper.SetUserPasswordToLinkAsync(id).ConfigureAwait(false);
             var content = new JsonContent(new SetPasswordRequestResource { Password = password });
-            await (await ((IWebMClient)_client).Raw.PostAsync(link.Uri, content).ConfigureAwait(false)).HandleErrors().ConfigureAwait(false);
+            await (await _client.Raw.PostAsync(link.Uri, content).ConfigureAwait(false)).HandleErrors().ConfigureAwait(false);
         }
     }
 }

@@ -42,7 +42,7 @@ namespace Dortenex.M.Sdk.Models.Users
             if (json == null) return null;
 
             // Deserializes into the concrete type T that the caller chooses.
-            return (IUserGroupConfiguration)(T)JsonConvert.DeserializeObject(json, typeof(T));
+            return (T)JsonConvert.DeserializeObject(json, typeof(T));
         }
 
         /// <summary>
