@@ -64,7 +64,7 @@ namespace GARVIVEX.ImageProxy.Models
             _configurationSettings = configurationSettings;
             // A missing CacheInHours falls back to 24 hours. A value that is not a number throws
             // here.
-            _cacheInHours = configurationSettings.CacheInHours != null ? int.Parse(configurationSettings.CacheInHours) : 24;
+            _cacheInHours = configurationSettings.CacheInHours != null ? int.Parse(configurationSettings.CacheInHours) : Constants.CacheInHours;
             _graphQLClient = graphQlClientFactory.GetClient();
             // The mappings must be loaded before ParseImagePath, because the regexes are read
             // while the path is parsed.

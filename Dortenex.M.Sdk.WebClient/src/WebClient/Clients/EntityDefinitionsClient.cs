@@ -183,7 +183,7 @@ namespace Dortenex.M.Sdk.WebClient.Clients
             var namesHashSet = names.ToImmutableHashSet();
 
             var dict = new Dictionary<string, IEntityDefinition>(namesHashSet.Count());
-            var it = CreateEntityDefinitionIterator(50);
+            var it = CreateEntityDefinitionIterator(Defaults.Iterating.PageSize);
             while (await it.MoveNextAsync().ConfigureAwait(false))
             {
                 // Names are matched with the hash set's default comparer, so only exact-case
@@ -253,7 +253,7 @@ namespace Dortenex.M.Sdk.WebClient.Clients
             var idHashSet = ids.ToImmutableHashSet();
 
             var dict = new Dictionary<long, IEntityDefinition>(idHashSet.Count());
-            var it = CreateEntityDefinitionIterator(50);
+            var it = CreateEntityDefinitionIterator(Defaults.Iterating.PageSize);
             while (await it.MoveNextAsync().ConfigureAwait(false))
             {
                 foreach (IEntityDefinition result in it.Current.Items)
@@ -421,7 +421,7 @@ namespace Dortenex.M.Sdk.WebClient.Clients
 
         #region GetRange
 
-        public override async Task<IEntityDefinitionQueryResult> GetRangeAsync(long skip = 0, long take = 25)
+        public override async Task<IEntityDefinitionQueryResult> GetRangeAsync(long skip = Defaults.Definitions.Skip, long take = Defaults.Definitions.Take)
         {
             SdkGuard.NotNegative(nameof(skip), skip);
             SdkGuard.NotNegative(nameof(take), take);
@@ -440,7 +440,7 @@ namespace Dortenex.M.Sdk.WebClient.Clients
                 resource.TotalItems.GetValueOrDefault(), skip);
         }
 
-        public override async Task<IIdQueryResult> GetRangeIdsAsync(long skip = 0, long take = 25)
+        public override async Task<IIdQueryResult> GetRangeIdsAsync(long skip = Defaults.Definitions.Skip, long take = Defaults.Definitions.Take)
         {
             SdkGuard.NotNegative(nameof(skip), skip);
             SdkGuard.NotNegative(nameof(take), take);

@@ -53,7 +53,7 @@ namespace Dortenex.M.Sdk.Clients
         /// <param name="skip">The amount of entities that should be skipped in the resulting set.</param>
         /// <param name="take">The amount of entities that should be taken in the resulting set.</param>
         /// <returns>A result containing the entities that match the specified criteria.</returns>
-        Task<IEntityQueryResult> GetByDefinitionAsync(string definition, IEntityLoadConfiguration loadConfiguration = null, int skip = 0, int take = 25);
+        Task<IEntityQueryResult> GetByDefinitionAsync(string definition, IEntityLoadConfiguration loadConfiguration = null, int skip = Defaults.Entities.Skip, int take = Defaults.Entities.Take);
 
         /// <summary>
         /// Gets the unique identifiers of all entities of a specified definition.
@@ -62,7 +62,7 @@ namespace Dortenex.M.Sdk.Clients
         /// <param name="skip">The amount of unique identifiers that should be skipped in the resulting set.</param>
         /// <param name="take">The amount of unique identifiers that should be taken in the resulting set.</param>
         /// <returns>A result containing the unique numerical identifiers that match the specified criteria.</returns>
-        Task<IIdQueryResult> GetIdsByDefinitionAsync(string definition, int skip = 0, int take = 25);
+        Task<IIdQueryResult> GetIdsByDefinitionAsync(string definition, int skip = Defaults.Entities.Skip, int take = Defaults.Entities.Take);
 
         /// <summary>
         /// Returns an iterator that can be used to iterate over all entities with a specified definition.

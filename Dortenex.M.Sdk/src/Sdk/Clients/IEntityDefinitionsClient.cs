@@ -191,7 +191,7 @@ namespace Dortenex.M.Sdk.Clients
         /// <param name="skip">The amount of entity definitions that should be skipped in the resulting set.</param>
         /// <param name="take">The amount of entity definitions that should be taken in the resulting set.</param>
         /// <returns>A result containing all entity definitions that satisfy the specified range.</returns>
-        Task<IEntityDefinitionQueryResult> GetRangeAsync(long skip = 0, long take = 25);
+        Task<IEntityDefinitionQueryResult> GetRangeAsync(long skip = Defaults.Definitions.Skip, long take = Defaults.Definitions.Take);
 
         /// <summary>
         /// Gets the unique identifiers of multiple entity definitions by range.
@@ -199,7 +199,7 @@ namespace Dortenex.M.Sdk.Clients
         /// <param name="skip">The amount of id's that should be skipped in the resulting set.</param>
         /// <param name="take">The amount of id's that should be taken in the resulting set.</param>
         /// <returns>A result containing the unique numerical identifiers of all entity definitions that satisfy the specified range.</returns>
-        Task<IIdQueryResult> GetRangeIdsAsync(long skip = 0, long take = 25);
+        Task<IIdQueryResult> GetRangeIdsAsync(long skip = Defaults.Definitions.Skip, long take = Defaults.Definitions.Take);
 
         #endregion Getters
 
@@ -228,12 +228,12 @@ namespace Dortenex.M.Sdk.Clients
         /// Creates an iterator that can be used to iterate over entity definitions.
         /// </summary>
         /// <returns>An iterator that can be used to iterate over entity definitions.</returns>
-        IEntityDefinitionIterator CreateEntityDefinitionIterator(long pageSize = 50);
+        IEntityDefinitionIterator CreateEntityDefinitionIterator(long pageSize = Defaults.Iterating.PageSize);
 
         /// <summary>
         /// Creates an iterator that can be used to iterate over entity definition id's.
         /// </summary>
         /// <returns>An iterator that can be used to iterate over entity definition id's.</returns>
-        IIdIterator CreateEntityDefinitionIdIterator(long pageSize = 50);
+        IIdIterator CreateEntityDefinitionIdIterator(long pageSize = Defaults.Iterating.PageSize);
     }
 }

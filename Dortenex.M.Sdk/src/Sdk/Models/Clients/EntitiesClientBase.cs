@@ -75,7 +75,7 @@ namespace Dortenex.M.Sdk.Models.Clients
             return new EntityIdIterator(_client, query);
         }
 
-        public async Task<IEntityQueryResult> GetByDefinitionAsync(string definition, IEntityLoadConfiguration loadConfiguration = null, int skip = 0, int take = 25)
+        public async Task<IEntityQueryResult> GetByDefinitionAsync(string definition, IEntityLoadConfiguration loadConfiguration = null, int skip = Defaults.Entities.Skip, int take = Defaults.Entities.Take)
         {
             SdkGuard.NotNullOrWhiteSpace(nameof(definition), definition);
             SdkGuard.NotNegative(nameof(skip), skip);
@@ -90,7 +90,7 @@ namespace Dortenex.M.Sdk.Models.Clients
             return await _client.Querying.QueryAsync(query, loadConfiguration).ConfigureAwait(false);
         }
 
-        public async Task<IIdQueryResult> GetIdsByDefinitionAsync(string definition, int skip = 0, int take = 25)
+        public async Task<IIdQueryResult> GetIdsByDefinitionAsync(string definition, int skip = Defaults.Entities.Skip, int take = Defaults.Entities.Take)
         {
             SdkGuard.NotNullOrWhiteSpace(nameof(definition), definition);
             SdkGuard.NotNegative(nameof(skip), skip);

@@ -70,10 +70,10 @@ namespace Dortenex.M.Sdk.Models.Clients
         public abstract Task<IList<long>> GetManyIdsAsync(IEnumerable<string> names);
 
         /// <inheritdoc cref="IEntityDefinitionsClient.GetRangeAsync(long, long)" />
-        public abstract Task<IEntityDefinitionQueryResult> GetRangeAsync(long skip = 0, long take = 25);
+        public abstract Task<IEntityDefinitionQueryResult> GetRangeAsync(long skip = Defaults.Definitions.Skip, long take = Defaults.Definitions.Take);
 
         /// <inheritdoc cref="IEntityDefinitionsClient.GetRangeIdsAsync(long, long)" />
-        public abstract Task<IIdQueryResult> GetRangeIdsAsync(long skip = 0, long take = 25);
+        public abstract Task<IIdQueryResult> GetRangeIdsAsync(long skip = Defaults.Definitions.Skip, long take = Defaults.Definitions.Take);
 
         /// <inheritdoc cref="IEntityDefinitionsClient.DeleteAsync(long)" />
         public abstract Task DeleteAsync(long id);
@@ -85,14 +85,14 @@ namespace Dortenex.M.Sdk.Models.Clients
         public abstract Task<long> SaveAsync(IEntityDefinition entityDefinition);
 
         ///<inheritdoc cref="IEntityDefinitionsClient.CreateEntityDefinitionIterator(long)"/>
-        public IEntityDefinitionIterator CreateEntityDefinitionIterator(long pageSize = 50)
+        public IEntityDefinitionIterator CreateEntityDefinitionIterator(long pageSize = Defaults.Iterating.PageSize)
         {
             // The page size is passed on unchecked; validating it is left to the iterator.
             return new EntityDefinitionIterator(_client, pageSize);
         }
 
         ///<inheritdoc cref="IEntityDefinitionsClient.CreateEntityDefinitionIdIterator(long)"/>
-        public IIdIterator CreateEntityDefinitionIdIterator(long pageSize = 50)
+        public IIdIterator CreateEntityDefinitionIdIterator(long pageSize = Defaults.Iterating.PageSize)
         {
             // The page size is passed on unchecked; validating it is left to the iterator.
             return new EntityDefinitionIdIterator(_client, pageSize);
