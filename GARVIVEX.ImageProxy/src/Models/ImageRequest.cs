@@ -100,14 +100,7 @@ namespace GARVIVEX.ImageProxy.Models
             var downloadInfo = blobClient.Download();
             var downloadContent = new byte[downloadInfo.Value.ContentLength];
             // Reads until the whole buffer of ContentLength bytes is filled or the stream ends.
-            var totalRead = 0;
-            while (totalRead < downloadContent.Length)
-            {
-                var read = downloadInfo.Value.Content.Read(downloadContent, totalRead, downloadContent.Length - totalRead);
-                if (read <= 0)
-                    break;
-                totalRead += read;
-            }
+            downloadInfo.Value.Content.ReadAtLeast(downloadContent, downloadContent.Length, throwOnEndOfStream: false);
             var configurationJson = JObject.Parse(Encoding.UTF8.GetString(downloadContent));
             _ProductRegex = RegexHelper.GetRegexPattern(configurationJson, "$.ProductUrl");
             CacheHelper<Regex>.Set("ProductRegex", _ProductRegex);

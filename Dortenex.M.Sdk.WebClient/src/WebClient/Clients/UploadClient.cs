@@ -91,7 +91,7 @@ namespace Dortenex.M.Sdk.WebClient.Clients
                 var semaphore = new SemaphoreSlim(WebDefaults.UploadPolicy.ParallelChunkUploads);
 
                 int bytesRead;
-                while ((bytesRead = await ReadChunkAsync(stream, buffer, cancellationToken).ConfigureAwait(false)) > 0)
+                while ((bytesRead = await stream.ReadAtLeastAsync(buffer, buffer.Length, throwOnEndOfStream: false, cancellationToken).ConfigureAwait(false)) > 0)
                 {
                     if (cancellationToken.IsCancellationRequested)
                     {
@@ -144,17 +144,6 @@ namespace Dortenex.M.Sdk.WebClient.Clients
 
             await finalizeUploadResponse.HandleErrors().ConfigureAwait(false);
             return finalizeUploadResponse;
-        }
-
-        private static async Task<int> ReadChunkAsync(Stream stream, byte[] buffer, CancellationToken cancellationToken)
-        {
-            int total = 0;
-            int read;
-            while (total < buffer.Length && (read = await stream.ReadAsync(buffer, total, buffer.Length - total, cancellationToken).ConfigureAwait(false)) > 0)
-            {
-                total += read;
-            }
-            return total;
         }
 
         /// <summary>
