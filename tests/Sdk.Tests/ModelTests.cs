@@ -104,8 +104,8 @@ namespace Sdk.Tests
             Assert.False(await iterator.MoveNextAsync());
 
             Assert.True(await iterator.MovePreviousAsync());
-            Assert.Equal(new long[] { 14, 15 }, iterator.Current.Items);
-            Assert.Equal(new[] { (2L, 2L), (4L, 2L), (3L, 2L) }, requests);
+            Assert.Equal(new long[] { 13, 14 }, iterator.Current.Items);
+            Assert.Equal(new[] { (2L, 2L), (4L, 2L), (2L, 2L) }, requests);
         }
 
         [Fact]

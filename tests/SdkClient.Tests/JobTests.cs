@@ -106,6 +106,11 @@ namespace SdkClient.Tests
             var ids = new List<long>();
             while (await scroller.MoveNextAsync()) ids.AddRange(scroller.Current.Items);
             Assert.Equal(new long[] { 17, 18, 19, 20, 21 }, ids);
+
+            var idIterator = _client.Querying.CreateEntityIdIterator(Query.CreateQuery(entities => entities.Where(e => e.DefinitionName == "M.Final.LifeCycle.Status").Take(2)));
+            while (await idIterator.MoveNextAsync()) { }
+            Assert.True(await idIterator.MovePreviousAsync());
+            Assert.Equal(new long[] { 19, 20 }, idIterator.Current.Items);
         }
 
         [Fact]

@@ -94,9 +94,9 @@ namespace Dortenex.M.Sdk.Models.Querying
                 return false;
             }
 
-            // The skip is the current offset less the item count, never below 0. With offset 40
-            // and 20 items it is 20. The cast to int truncates offsets above int.MaxValue.
-            _query.Skip = (int)QueryResultPagingManager.GetOffsetPreviousPage(Current);
+            // The skip is the current offset less the query's take, never below 0. With offset 40
+            // and take 20 it is 20. The cast to int truncates offsets above int.MaxValue.
+            _query.Skip = (int)QueryResultPagingManager.GetOffsetPreviousPage(Current, _query.Take);
             // Current is replaced only when the fetch succeeds. If it throws, Current stays as it
             // was, but Skip has already changed.
             Current = await GetResultAsync(_query, _loadConfiguration)

@@ -88,9 +88,9 @@ namespace Dortenex.M.Sdk.Models.Querying
                 return false;
             }
 
-            // The skip goes back by the current page's item count and stops at 0. With offset 10
-            // and 20 items it is 0.
-            _query.Skip = (int)QueryResultPagingManager.GetOffsetPreviousPage(Current);
+            // The skip goes back by the query's take and stops at 0. With offset 10 and take 20 it
+            // is 0.
+            _query.Skip = (int)QueryResultPagingManager.GetOffsetPreviousPage(Current, _query.Take);
             Current = await GetResultAsync(_query)
                 .ConfigureAwait(false);
 

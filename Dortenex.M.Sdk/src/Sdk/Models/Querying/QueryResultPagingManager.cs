@@ -46,18 +46,19 @@ namespace Dortenex.M.Sdk.Models.Querying
 		/// <summary>
 		/// Calculate the next offset for moving to previous page.
 		/// </summary>
+		/// <param name="pageSize">The size of the pages; without it the previous page is taken to be as large as the current one.</param>
 		/// <returns>The calculated offset.</returns>
 
-		public static long GetOffsetPreviousPage(IQueryResult queryResult)
+		public static long GetOffsetPreviousPage(IQueryResult queryResult, long? pageSize = null)
 		{
             if (queryResult == null)
             {
                 return 0;
             }
 
-            // With offset 10 and 20 items the result is 0. The previous page is taken to be as
-            // large as the current one.
-            return Math.Max(queryResult.Offset - queryResult.Items.Count, 0);
+            // With offset 40, 5 items and page size 10 the result is 30; with offset 10 and page
+            // size 20 it is 0.
+            return Math.Max(queryResult.Offset - (pageSize ?? queryResult.Items.Count), 0);
         }
 
 		/// <summary>

@@ -81,9 +81,9 @@ namespace Dortenex.M.Sdk.Models.Querying
                 return false;
             }
 
-            // The skip stepped back is the current item count, but the fetch takes _pageSize
-            // items. The cast to int truncates offsets above int.MaxValue.
-            var offsetPrevious = (int)QueryResultPagingManager.GetOffsetPreviousPage(Current);
+            // The skip steps back by _pageSize, the number of items the fetch takes. The cast to
+            // int truncates offsets above int.MaxValue.
+            var offsetPrevious = (int)QueryResultPagingManager.GetOffsetPreviousPage(Current, _pageSize);
             Current = await GetResultAsync(offsetPrevious, _pageSize)
                 .ConfigureAwait(false);
 
