@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using Dortenex.M.Base.Querying;
 using Dortenex.M.Base.Querying.Linq;
@@ -251,6 +252,25 @@ namespace SdkClient.Tests
             var response = await _client.Raw.GetAsync("/api/entities/identifier/asset.table");
             Assert.Equal(24, (long)JObject.Parse(await response.Content.ReadAsStringAsync())["id"]);
         }
+
+        [Fact]
+        public async Task Impersonate()
+        {
+            var editor = (IWebMClient)await _client.ImpersonateAsync("Editor");
+            object sender = null;
+            editor.RequestCreated += (s, _) => sender = s;
+            await editor.Raw.GetAsync("/api/entities/identifier/asset.table");
+            Assert.Same(editor, sender);
+
+            var unused = ImpersonateAndDrop();
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            GC.Collect();
+            Assert.False(unused.IsAlive);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private WeakReference ImpersonateAndDrop() => new WeakReference(_client.ImpersonateAsync("Editor").Result);
 
         [Fact]
         public async Task RefusedPassword()

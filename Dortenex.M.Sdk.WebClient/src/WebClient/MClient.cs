@@ -93,9 +93,72 @@ namespace Dortenex.M.Sdk.WebClient
 
         public string ImpersonatedUsername { get; private set; }
 
-        public event EventHandler<RefreshTokenReceivedEventArgs> RefreshTokenReceived;
+        private readonly object _eventsLock = new object();
 
-        public event EventHandler<RequestCreatedEventArgs> RequestCreated;
+        private EventHandler<RefreshTokenReceivedEventArgs> _refreshTokenReceived;
+
+        private EventHandler<RequestCreatedEventArgs> _requestCreated;
+
+        /// <summary>
+        /// Subscribes to the shared InternalClient only while this event has handlers, so an
+        /// impersonated client that nobody listens to is not kept alive by it.
+        /// </summary>
+        public event EventHandler<RefreshTokenReceivedEventArgs> RefreshTokenReceived
+        {
+            add
+            {
+                lock (_eventsLock)
+                {
+                    if (_refreshTokenReceived == null)
+                    {
+                        InternalClient.RefreshTokenReceived += OnRefreshTokenReceived;
+                    }
+
+                    _refreshTokenReceived += value;
+                }
+            }
+            remove
+            {
+                lock (_eventsLock)
+                {
+                    _refreshTokenReceived -= value;
+                    if (_refreshTokenReceived == null)
+                    {
+                        InternalClient.RefreshTokenReceived -= OnRefreshTokenReceived;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Subscribes to the shared InternalClient only while this event has handlers.
+        /// </summary>
+        public event EventHandler<RequestCreatedEventArgs> RequestCreated
+        {
+            add
+            {
+                lock (_eventsLock)
+                {
+                    if (_requestCreated == null)
+                    {
+                        InternalClient.RequestCreated += OnRequestCreated;
+                    }
+
+                    _requestCreated += value;
+                }
+            }
+            remove
+            {
+                lock (_eventsLock)
+                {
+                    _requestCreated -= value;
+                    if (_requestCreated == null)
+                    {
+                        InternalClient.RequestCreated -= OnRequestCreated;
+                    }
+                }
+            }
+        }
 
         #endregion Properties
 
@@ -190,14 +253,14 @@ namespace Dortenex.M.Sdk.WebClient
             await Api.GetApiInfoAsync().ConfigureAwait(false);
         }
 
-        private void OnRefreshTokenReceived(RefreshTokenReceivedEventArgs args)
+        private void OnRefreshTokenReceived(object sender, RefreshTokenReceivedEventArgs args)
         {
-            RefreshTokenReceived?.Invoke(this, args);
+            _refreshTokenReceived?.Invoke(this, args);
         }
 
-        private void OnRequestCreated(RequestCreatedEventArgs args)
+        private void OnRequestCreated(object sender, RequestCreatedEventArgs args)
         {
-            RequestCreated?.Invoke(this, args);
+            _requestCreated?.Invoke(this, args);
         }
 
         /// <summary>
@@ -209,10 +272,9 @@ namespace Dortenex.M.Sdk.WebClient
         {
             Logger = new NullLogger();
 
-            // Each MClient subscribes to the InternalClient it holds. An impersonated client
-            // shares that InternalClient, so it raises these events too, with itself as sender.
-            InternalClient.RefreshTokenReceived += (sender, args) => OnRefreshTokenReceived(args);
-            InternalClient.RequestCreated += (_, args) => OnRequestCreated(args);
+            // The events subscribe to the InternalClient this client holds when they get a
+            // handler. An impersonated client shares that InternalClient, so it raises them too,
+            // with itself as sender.
             Mappers = new global::Dortenex.M.Sdk.WebClient.Mappers.Mappers(this);
 
             var cultureLoader = new CultureLoader(this);
